@@ -1,0 +1,13 @@
+using UnityEngine;
+
+namespace SelbeRio.GameUtil{
+	public interface IRandomizerRule<T> {
+		bool IsBlocked(T arg);
+		void addBlock(T arg);
+		void removeBlock(T arg);
+		T getLastBlock();
+		bool hasNumbersLeft();
+		int getNumbersLeft();
+		void Reset();
+	}
+}

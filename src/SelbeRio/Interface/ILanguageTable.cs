@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace SelbeRio.Interface
+{
+    public interface ILanguageTable
+    {
+        string getText(string token);
+    }
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+using UnityEngine.Events;
+
+namespace SelbeRio.Interface
+{
+	public interface ILoadingScreen  {
+
+		event UnityAction<ILoadingScreen, int> FadeDone;
+
+		void startFadeIn();
+
+		void startFadeOut(AsyncOperation op);
+
+		float getDuration ();
+
+		void forceVisible(bool visible);
+	}
+}

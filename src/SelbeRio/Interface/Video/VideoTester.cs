@@ -1,0 +1,12 @@
+using UnityEngine;
+
+namespace SelbeRio.Interface.Video
+{
+	public class VideoTester : MonoBehaviour
+	{
+	
+		void Awake()
+		{
+		}
+	}
+}

@@ -68,7 +68,7 @@ public class FrigaruieMain : SelbeRio.Interface.MainGameScript {
         SoundLayer sfx_Layer = sManager.getLayerByName("BACKGROUND");
         sfx_Layer.Volume = 0.05f;
 
-        SoundPlayer sPlayer = sManager.Play(bgClip);
+        AudibleSound sPlayer = sManager.Play(bgClip);
         sPlayer.loop = true;
 
 

@@ -10,6 +10,14 @@ namespace SelbeRio.Events{
 		DOWN		=4,
 		PRESSED		=5,
 		UP			=6,
+		MOUSE_DOWN	=DOWN,
+		MouseDown	=DOWN,
+		ButtonDown	=DOWN,
+		onMouseDown	=DOWN,
+		MOUSE_UP	=UP,
+		MouseUp	=UP,
+		Click	=CLICK,
+		MouseClick	=CLICK,
 		EXIT		=7
 	}
 	

@@ -8,6 +8,7 @@ using System.Collections.Generic;
 namespace SelbeRio.Interface.DRM {
     public class Activator {
         
+        public static string activationUrl = "https://activation.example/scripts/android/activate.php";
         private string packageName;
         public string lastUsedKey;
         public CodeAuthType lastAuthType;
@@ -38,7 +39,7 @@ namespace SelbeRio.Interface.DRM {
         private void Activate(ActivationRequest request) {
             string callParams = "key=" + request.key + "&auth=" + WWW.EscapeURL(request.auth) + "&type=" + request.authType.ToString() + "&package=" + packageName;
             callParams += "&v2=true&r=" + UnityEngine.Random.Range(0f, 1f);
-            string called = "https://activation.example/scripts/android/activate.php?" + callParams;
+            string called = activationUrl + "?" + callParams;
             Debug.Log(called.Substring(0, called.IndexOf('?')));
             HTTPLoader loader = new HTTPLoader(called);
             requests.Add(loader, request);

@@ -4,6 +4,7 @@ using RenderHeads.Media.AVProVideo;
 using UnityEngine.UI;
 using SelbeRio.Events;
 using SelbeRio.Interface.Events;
+using SelbeRio.Data;
 
 namespace SelbeRio.Interface.Video
 {

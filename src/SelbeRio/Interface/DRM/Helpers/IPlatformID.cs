@@ -1,0 +1,6 @@
+namespace SelbeRio.Interface.DRM.Helpers {
+    public interface IPlatformID {
+        CodeAuthType getAuthType();
+        string getID();
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+namespace SelbeRio.Interface {
+    public class InterfaceButton : MonoBehaviour {
+    }
+}

@@ -1,0 +1,83 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace SelbeRio.Sound
+{
+	public class SoundManager
+	{
+		private static SoundManager instance;
+
+		public List<AudibleSound> currentlyPlayingSounds = new List<AudibleSound>();
+
+		private List<SoundLayer> layers = new List<SoundLayer>();
+		private GameObject holder;
+
+		private SoundManager()
+		{
+			this.holder = new GameObject("SoundManager");
+			Object.DontDestroyOnLoad(this.holder);
+			this.layers.Add(new SoundLayer(SoundLayer.BACKGROUND));
+			this.layers.Add(new SoundLayer(SoundLayer.SFX));
+			this.layers.Add(new SoundLayer(SoundLayer.VOICE));
+		}
+
+		public static SoundManager getInstance()
+		{
+			if(instance == null || instance.holder == null)
+			{
+				instance = new SoundManager();
+			}
+			return instance;
+		}
+
+		public static void reset()
+		{
+			if(instance != null)
+			{
+				instance.StopAll();
+				Object.Destroy(instance.holder);
+				instance = null;
+			}
+		}
+
+		public SoundLayer getLayerByName(string name)
+		{
+			foreach(SoundLayer layer in this.layers)
+			{
+				if(layer.Name == name)
+				{
+					return layer;
+				}
+			}
+			return null;
+		}
+
+		public SoundClip addSound(AudioClip clip, string layerName)
+		{
+			SoundClip sound = new SoundClip(clip);
+			sound.ParentLayer = this.getLayerByName(layerName);
+			return sound;
+		}
+
+		public void addSounds(AudioClip[] clips, SoundLayer layer)
+		{
+			foreach(AudioClip clip in clips)
+			{
+				new SoundClip(clip).ParentLayer = layer;
+			}
+		}
+
+		public AudibleSound Play(SoundClip sound)
+		{
+			return new AudibleSound(sound, this.holder);
+		}
+
+		public void StopAll()
+		{
+			foreach(AudibleSound sound in this.currentlyPlayingSounds.ToArray())
+			{
+				sound.Stop();
+			}
+		}
+	}
+}

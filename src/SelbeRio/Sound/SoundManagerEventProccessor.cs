@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace SelbeRio.Sound
+{
+	public class SoundManagerEventProccessor : MonoBehaviour
+	{
+	}
+}

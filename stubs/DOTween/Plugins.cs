@@ -1,0 +1,14 @@
+// Stand-in for the DOTween plug-in's option and path namespaces that the scripts import; not the plug-in's code.
+namespace DG.Tweening.Plugins.Options
+{
+	internal static class Namespace
+	{
+	}
+}
+
+namespace DG.Tweening.Plugins.Core.PathCore
+{
+	internal static class Namespace
+	{
+	}
+}

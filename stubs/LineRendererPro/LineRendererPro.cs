@@ -1,0 +1,33 @@
+// Stand-in for the Line Renderer Pro plug-in's component (keeps its points, draws nothing); not the plug-in's code.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace TheKnightsOfUnity.LineRendererPro
+{
+	public class LineRendererPro : MonoBehaviour
+	{
+		[Serializable]
+		public class LinePoint
+		{
+			public Vector3 position;
+			public float width;
+			public Color color;
+			public int segments;
+
+			public LinePoint(Vector3 position, float width, Color color, int segments)
+			{
+				this.position = position;
+				this.width = width;
+				this.color = color;
+				this.segments = segments;
+			}
+		}
+
+		public List<LinePoint> linePoints = new List<LinePoint>();
+
+		public void SetDirty()
+		{
+		}
+	}
+}

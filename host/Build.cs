@@ -9,7 +9,11 @@ namespace Host
 	{
 		public static GameObject Obj(string name, GameObject parent = null, float x = 0f, float y = 0f)
 		{
-			GameObject go = new GameObject(name);
+			return Place(new GameObject(name), parent, x, y);
+		}
+
+		static GameObject Place(GameObject go, GameObject parent, float x, float y)
+		{
 			if (parent != null)
 				go.transform.parent = parent.transform;
 			go.transform.localPosition = new Vector3(x, y, 0f);
@@ -25,10 +29,17 @@ namespace Host
 		{
 			GameObject go = new GameObject(name);
 			go.AddComponent<RectTransform>();
-			if (parent != null)
-				go.transform.parent = parent.transform;
-			go.transform.localPosition = new Vector3(x, y, 0f);
-			return go;
+			return Place(go, parent, x, y);
+		}
+
+		static GameObject shelf;
+
+		// A prefab asset: kept under an inactive shelf, so it is out of play, while Instantiate gives active copies at the root.
+		public static GameObject Prefab(string name, float x = 0f, float y = 0f)
+		{
+			if (shelf == null)
+				shelf = Off(new GameObject("Prefabs"));
+			return Obj(name, shelf, x, y);
 		}
 
 		public static T Add<T>(GameObject go) where T : Component
@@ -65,7 +76,7 @@ namespace Host
 			return circle;
 		}
 
-		public static GameObject Sprite(string name, GameObject parent, float x, float y, float w, float h)
+		public static GameObject SpriteBox(string name, GameObject parent, float x, float y, float w, float h)
 		{
 			GameObject go = Obj(name, parent, x, y);
 			Sprite(go);

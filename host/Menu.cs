@@ -27,19 +27,14 @@ namespace Host
 			Build.Obj<EventSystem>("EventSystem");
 		}
 
-		static T Clickable<T>(string name, GameObject parent, float x, float y) where T : Component
-		{
-			return Build.Sprite(name, parent, x, y, 1.6f, 1f).AddComponent<T>();
-		}
-
 		[Scene("Interface")]
 		static void Interface()
 		{
 			Screen();
 			MainInterface main = Build.Obj<MainInterface>("MainInterface");
-			Clickable<CapButton>("intro", null, 0f, 3f);
+			Build.SpriteBox("intro", null, 0f, 3f, 1.6f, 1f).AddComponent<CapButton>();
 			for (int i = 1; i <= 6; i++)
-				Clickable<CapButton>("cap" + i, null, -7.5f + 2.5f * i, 0f);
+				Build.SpriteBox("cap" + i, null, -7.5f + 2.5f * i, 0f, 1.6f, 1f).AddComponent<CapButton>();
 			main.settingsButton = Build.Button("settings", null, 7f, 4f, "Settings");
 
 			GameObject canvas = Build.Off(Build.UI("SettingsCanvas"));
@@ -65,8 +60,8 @@ namespace Host
 			Screen();
 			CapitolInterface screen = Build.Obj<CapitolInterface>("CapitolInterface");
 			screen.capitolInterfaceSounds = new AudioClip[0];
-			screen.backButton = Build.Sprite("back", null, -7f, 4f, 1.6f, 1f);
-			screen.playButton = Build.Sprite("play", null, 7f, -4f, 1.6f, 1f);
+			screen.backButton = Build.SpriteBox("back", null, -7f, 4f, 1.6f, 1f);
+			screen.playButton = Build.SpriteBox("play", null, 7f, -4f, 1.6f, 1f);
 			InterfaceIndicator indicator = Build.Obj<InterfaceIndicator>("Indicator");
 			indicator.indicators = new[] { Build.Off(Build.Obj("lessonMark", indicator.gameObject)), Build.Off(Build.Obj("gameMark", indicator.gameObject)) };
 			Build.Sprite(indicator.indicators[0]);
@@ -78,7 +73,7 @@ namespace Host
 				Build.Add<CapButtonResolver>(container);
 				int count = c == 4 ? 7 : 9;
 				for (int n = 1; n <= count; n++)
-					Build.Sprite(Build.Obj(n.ToString(), container, -8f + 2f * n, n % 2 == 0 ? 1f : -1f));
+					Build.Sprite(Build.Obj(n.ToString(), container, -10f + 2f * n, n % 2 == 0 ? 1f : -1f));
 				screen.capitols[c] = container;
 			}
 		}
@@ -94,14 +89,15 @@ namespace Host
 			Image frame = Build.UI("controls", null, 0f, -4f).AddComponent<Image>();
 			player.buttonFrame = frame;
 			player.playButton = Build.Button("play", frame.gameObject, -3f, 0f, "Play");
-			player.pauseButton = Build.Off(Build.Button("pause", frame.gameObject, -3f, 0f, "Pause").gameObject).GetComponent<Button>();
+			player.pauseButton = Build.Button("pause", frame.gameObject, -3f, 0f, "Pause");
+			Build.Off(player.pauseButton.gameObject);
 			player.stopButton = Build.Button("stop", frame.gameObject, -2f, 0f, "Stop");
 			player.seekBar = Build.Slider("seekBar", frame.gameObject, 1f, 0f);
 			player.volumeSlider = Build.Slider("volume", frame.gameObject, 4f, 0f);
 
 			GameObject top = Build.Obj("topBar", null, 0f, 4f);
-			player.backButton = Build.Sprite("back", top, -7f, 0f, 1.6f, 1f).AddComponent<MouseEventSystem>();
-			player.skipButton = Build.Sprite("skip", top, 7f, 0f, 1.6f, 1f).AddComponent<MouseEventSystem>();
+			player.backButton = Build.SpriteBox("back", top, -7f, 0f, 1.6f, 1f).AddComponent<MouseEventSystem>();
+			player.skipButton = Build.SpriteBox("skip", top, 7f, 0f, 1.6f, 1f).AddComponent<MouseEventSystem>();
 			player.continueButton = Build.Button("continue", null, 2f, 0f, "Continue");
 			player.restartButton = Build.Button("restart", null, -2f, 0f, "Restart");
 
@@ -122,8 +118,8 @@ namespace Host
 		{
 			Screen();
 			DificultySelector selector = Build.Obj<DificultySelector>("DificultySelector");
-			selector.medieButton = Build.Sprite("medie", null, -3f, 0f, 3f, 2f);
-			selector.mareButton = Build.Sprite("mare", null, 3f, 0f, 3f, 2f);
+			selector.medieButton = Build.SpriteBox("medie", null, -3f, 0f, 3f, 2f);
+			selector.mareButton = Build.SpriteBox("mare", null, 3f, 0f, 3f, 2f);
 		}
 
 		[Scene(Navigator.DEBUG_SCENE)]

@@ -25,11 +25,13 @@ namespace Host
 					seed = int.Parse(args[++i], Inv);
 				else if (args[i] == "--data" && i + 1 < args.Length)
 					data = args[++i];
+				else if (args[i] == "--difficulty" && i + 1 < args.Length)
+					SelbeRio.Interface.DificultyLevel.SelectedDifficulty = int.Parse(args[++i], Inv);
 				else
 					scene = args[i];
 			}
 			if (scene == null) {
-				Console.WriteLine("usage: Host SCENE [--seed N] [--data DIR]");
+				Console.WriteLine("usage: Host SCENE [--seed N] [--data DIR] [--difficulty 0|1]");
 				return 2;
 			}
 
@@ -69,7 +71,7 @@ namespace Host
 				Engine.Step();
 		}
 
-		static void Run(string line)
+		public static void Run(string line)
 		{
 			string[] words = line.Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
 			string arg = words.Length > 1 ? words[1].Trim() : string.Empty;
@@ -92,10 +94,12 @@ namespace Host
 				Frames(1);
 				return;
 			case "down":
-				if ((target = Find(arg)) == null)
-					return;
-				Select(target);
-				MouseTo(target);
+				if (arg.Length > 0) {
+					if ((target = Find(arg)) == null)
+						return;
+					Select(target);
+					MouseTo(target);
+				}
 				Input.SetMouseButton(0, true);
 				Frames(1);
 				return;
@@ -210,6 +214,13 @@ namespace Host
 			line.Append(' ', depth * 2).Append(go.name);
 			Vector3 p = go.transform.position;
 			line.Append(" (").Append(F(p.x)).Append(", ").Append(F(p.y)).Append(')');
+			if (go.transform.eulerAngles.z != 0f)
+				line.Append(" rot=").Append(F(go.transform.eulerAngles.z));
+			if (go.transform.localScale != Vector3.one)
+				line.Append(" scale=").Append(F(go.transform.localScale.x)).Append(',').Append(F(go.transform.localScale.y));
+			ParticleSystem particles = go.GetComponent<ParticleSystem>();
+			if (particles != null && particles.isPlaying)
+				line.Append(" playing");
 			ObjectSequence sequence = go.GetComponent<ObjectSequence>();
 			if (sequence != null)
 				line.Append(" frame=").Append(sequence.CurrentChildIndex);
@@ -227,7 +238,7 @@ namespace Host
 			foreach (Component component in go.GetComponents<Component>()) {
 				Behaviour behaviour = component as Behaviour;
 				if (behaviour != null && behaviour.enabled && component.GetType().Name.StartsWith("_2dxFX_"))
-					line.Append(" fx=").Append(component.GetType().Name);
+					line.Append(" fx=").Append(component.GetType().Name).Append(component is _2dxFX_Color ? "(" + C(((_2dxFX_Color)component)._Color) + ")" : string.Empty);
 			}
 			Console.WriteLine(line.ToString());
 			foreach (Transform child in go.transform)

@@ -15,7 +15,7 @@ namespace Host
 
 	public static class Scenes
 	{
-		public static readonly Dictionary<string, Action> Builders = new Dictionary<string, Action>();
+		static readonly Dictionary<string, Action> Builders = new Dictionary<string, Action>();
 
 		public static readonly Dictionary<string, string> ChapterGames = new Dictionary<string, string> {
 			{ "cap1game1", "FaceMatchNew" }, { "cap1game2", "MemoryGame" }, { "cap1game3", "CavalerDresser" }, { "cap1game4", "Piramida" },

@@ -14,7 +14,6 @@ public class SperietoareCollision : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-        SoundManager.reset ();
         sManager = SoundManager.getInstance ();
         goodFXClip = sManager.addSound (goodFX, "SFX");
 	}

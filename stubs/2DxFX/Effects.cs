@@ -1,4 +1,4 @@
-// Stand-in for the 2DxFX sprite-effect components (settings only, nothing is drawn); not the plug-in's code.
+// Stand-in for the sprite-effect plug-in's _2dxFX_ components (settings only, nothing is drawn); not the plug-in's code.
 using UnityEngine;
 
 public class _2dxFX_Negative : MonoBehaviour

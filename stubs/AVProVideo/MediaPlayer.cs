@@ -1,4 +1,4 @@
-// Stand-in for the AVPro Video plug-in (RenderHeads.Media.AVProVideo): a player whose videos run on the engine's clock for a length written in the file; not the plug-in's code.
+// Stand-in for the video plug-in (RenderHeads.Media.AVProVideo): a player whose videos run on the engine's clock for a length written in the file; not the plug-in's code.
 using System;
 using System.Globalization;
 using System.IO;

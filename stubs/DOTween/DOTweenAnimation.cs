@@ -1,4 +1,4 @@
-// Stand-in for the DOTween plug-in's DOTweenAnimation component (a tween set up on an object); not the plug-in's code.
+// Stand-in for the tweening plug-in's DOTweenAnimation component (DG.Tweening), a tween set up on an object; not the plug-in's code.
 using UnityEngine;
 
 namespace DG.Tweening

@@ -1,4 +1,4 @@
-// Stand-in for the DOTween plug-in's option and path namespaces that the scripts import; not the plug-in's code.
+// Stand-in for the tweening plug-in's option and path namespaces (DG.Tweening.Plugins) that the scripts import; not the plug-in's code.
 namespace DG.Tweening.Plugins.Options
 {
 	internal static class Namespace

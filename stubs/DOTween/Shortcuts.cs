@@ -1,4 +1,4 @@
-// Stand-in for the DOTween tweening plug-in (DG.Tweening): the DO... shortcuts on engine objects; not the plug-in's code.
+// Stand-in for the tweening plug-in (DG.Tweening): the DO... shortcuts on engine objects; not the plug-in's code.
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Stand-in for the DOTween tweening plug-in (DG.Tweening): tweens, their settings and the runner; not the plug-in's code.
+// Stand-in for the tweening plug-in (DG.Tweening): tweens, their settings and the runner; not the plug-in's code.
 using System;
 using System.Collections.Generic;
 using UnityEngine;

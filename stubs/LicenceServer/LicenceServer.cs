@@ -1,4 +1,4 @@
-// Stand-in for the key activation server: a local HTTP server that answers every activation request as not activated.
+// Stand-in for the key activation server: a local HTTP server that answers every activation request as not activated; not the server's code.
 using System;
 using System.Net;
 using System.Net.Sockets;

@@ -1,4 +1,4 @@
-// Stand-in for the Line Renderer Pro plug-in's component (keeps its points, draws nothing); not the plug-in's code.
+// Stand-in for the line plug-in's LineRendererPro component (TheKnightsOfUnity.LineRendererPro): keeps its points, draws nothing; not the plug-in's code.
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -28,7 +28,6 @@ namespace UnityEngine.Events
 		private readonly List<UnityAction<T0>> calls = new List<UnityAction<T0>>();
 
 		public void AddListener(UnityAction<T0> call) { calls.Add(call); }
-		public void RemoveListener(UnityAction<T0> call) { calls.RemoveAll(c => c.Equals(call)); }
 		public void RemoveAllListeners() { calls.Clear(); }
 
 		public void Invoke(T0 arg0)
@@ -43,8 +42,6 @@ namespace UnityEngine.Events
 		private readonly List<UnityAction<T0, T1, T2>> calls = new List<UnityAction<T0, T1, T2>>();
 
 		public void AddListener(UnityAction<T0, T1, T2> call) { calls.Add(call); }
-		public void RemoveListener(UnityAction<T0, T1, T2> call) { calls.RemoveAll(c => c.Equals(call)); }
-		public void RemoveAllListeners() { calls.Clear(); }
 
 		public void Invoke(T0 arg0, T1 arg1, T2 arg2)
 		{

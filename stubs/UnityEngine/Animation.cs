@@ -6,16 +6,13 @@ namespace UnityEngine
 {
 	public sealed class AnimationEvent
 	{
-		public float time, floatParameter;
-		public int intParameter;
+		public float time;
 		public string functionName, stringParameter;
-		public Object objectReferenceParameter;
 	}
 
 	public sealed class AnimationClip : Object
 	{
 		public float length;
-		public bool isLooping;
 		public AnimationEvent[] events;
 		public AnimationClip(string name, float length, params AnimationEvent[] events)
 		{
@@ -38,21 +35,18 @@ namespace UnityEngine
 		[NonSerialized] AnimationClip state;
 		[NonSerialized] float stateTime, lastTime;
 
-		public void Play(string stateName) { Play(stateName, -1, float.NegativeInfinity); }
-		public void Play(string stateName, int layer) { Play(stateName, layer, float.NegativeInfinity); }
-		public void Play(string stateName, int layer, float normalizedTime)
+		public void Play(string stateName, int layer)
 		{
 			AnimationClip clip = runtimeAnimatorController?.animationClips.FirstOrDefault(c => c != null && c.name == stateName);
-			if (clip == null) { Debug.LogWarning("Animator.GotoState: State could not be found: " + stateName); return; }
-			if (clip == state && float.IsNegativeInfinity(normalizedTime)) return;
-			Enter(clip, float.IsNegativeInfinity(normalizedTime) ? 0f : normalizedTime * clip.length);
+			if (clip == null) Debug.LogWarning("Animator.GotoState: State could not be found: " + stateName);
+			else if (clip != state) Enter(clip);
 		}
 
-		void Enter(AnimationClip clip, float at)
+		void Enter(AnimationClip clip)
 		{
 			state = clip;
-			stateTime = at;
-			lastTime = at - 1e-6f;
+			stateTime = 0f;
+			lastTime = -1e-6f;
 		}
 
 		internal override void OnEngineEnable(bool on) { if (!on) state = null; }
@@ -63,25 +57,14 @@ namespace UnityEngine
 			{
 				AnimationClip first = runtimeAnimatorController?.animationClips.FirstOrDefault();
 				if (first == null) return;
-				Enter(first, 0f);
+				Enter(first);
 			}
 			AnimationClip clip = state;
 			stateTime += dt * speed;
 			float from = lastTime, to = stateTime;
 			lastTime = stateTime;
 			foreach (AnimationEvent e in clip.events.OrderBy(e => e.time))
-			{
-				if (state != clip || destroyed || !isActiveAndEnabled) return;
-				int first = 0, last = 0;
-				if (clip.isLooping && clip.length > 0f)
-				{
-					first = (int)Math.Ceiling((from - e.time) / clip.length);
-					last = (int)Math.Floor((to - e.time) / clip.length);
-					if (e.time + first * clip.length <= from) first++;
-				}
-				else if (!(e.time > from && e.time <= to)) continue;
-				for (int k = first; k <= last; k++) Fire(e);
-			}
+				if (e.time > from && e.time <= to && state == clip && !destroyed && isActiveAndEnabled) Fire(e);
 		}
 
 		void Fire(AnimationEvent e)
@@ -93,9 +76,7 @@ namespace UnityEngine
 				if (m == null || mb.destroyed) continue;
 				any = true;
 				Type p = m.GetParameters().Select(x => x.ParameterType).FirstOrDefault();
-				object arg = p == null ? null : p == typeof(string) ? e.stringParameter : p == typeof(float) ? e.floatParameter
-					: p == typeof(int) ? e.intParameter : p == typeof(AnimationEvent) ? e : (object)e.objectReferenceParameter;
-				Messages.Invoke(mb, m, arg);
+				Messages.Invoke(mb, m, p == typeof(AnimationEvent) ? e : (object)e.stringParameter);
 			}
 			if (!any) Debug.LogError("AnimationEvent '" + e.functionName + "' on animation '" + state?.name + "' has no receiver!");
 		}

@@ -19,7 +19,6 @@ namespace UnityEngine
 		internal static readonly List<Invocation> invokes = new List<Invocation>();
 		static readonly List<(Object obj, double due)> destroys = new List<(Object, double)>();
 		static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
-		static readonly List<string> sceneOrder = new List<string>();
 		static string pendingScene;
 		internal static AsyncOperation pendingOp;
 		static bool building;
@@ -46,12 +45,9 @@ namespace UnityEngine
 
 		public static void RegisterScene(string name, Action build)
 		{
-			if (!scenes.ContainsKey(name)) sceneOrder.Add(name);
 			scenes[name] = build;
 		}
 		public static bool HasScene(string name) { return name != null && scenes.ContainsKey(name); }
-		internal static string SceneAt(int index) { return index >= 0 && index < sceneOrder.Count ? sceneOrder[index] : null; }
-		internal static int SceneIndex(string name) { return sceneOrder.IndexOf(name); }
 
 		public static void LoadScene(string name)
 		{
@@ -64,7 +60,6 @@ namespace UnityEngine
 		}
 
 		public static IEnumerable<GameObject> RootObjects() { return objects.Where(g => !g.destroyed && g.transform.parent is null).ToList(); }
-		internal static int RootIndex(GameObject go) { return objects.Where(g => g.transform.parent is null).ToList().IndexOf(go); }
 
 		public static void Reset()
 		{
@@ -86,6 +81,7 @@ namespace UnityEngine
 			Time.deltaTime = 0f;
 			ActiveScene = "";
 			Input.Clear();
+			QualitySettings.level = 5;
 			Resetting?.Invoke();
 		}
 
@@ -97,7 +93,7 @@ namespace UnityEngine
 
 		public static void Step()
 		{
-			if (pendingScene != null && (pendingOp == null || pendingOp.allowSceneActivation)) DoLoad();
+			if (pendingScene != null) DoLoad();
 			frame++;
 			time += FrameTime;
 			Time.deltaTime = FrameTime;
@@ -181,9 +177,12 @@ namespace UnityEngine
 			try { scenes[name](); }
 			finally { building = false; }
 			foreach (GameObject g in objects.ToArray())
+				if (!g.destroyed && g.activeInHierarchy)
+					foreach (Component c in g.components.ToArray())
+						if (!(c is MonoBehaviour)) Enter(c, false);
+			foreach (GameObject g in objects.ToArray())
 				if (!g.destroyed && g.transform.parent is null) Awaken(g);
-			if (op != null) op.Complete();
-			SceneManagement.SceneManager.RaiseLoaded(name);
+			if (op != null) op.isDone = true;
 		}
 
 		internal static void Created(GameObject go)
@@ -210,7 +209,6 @@ namespace UnityEngine
 			if (!c.awoken)
 			{
 				c.awoken = true;
-				c.OnEngineAwake();
 				if (c is MonoBehaviour mb) Messages.Call(mb, "Awake", null, false);
 			}
 			else if (!reenable) return;
@@ -303,13 +301,7 @@ namespace UnityEngine
 		static float frameDelta;
 		public static float time { get { return (float)(Engine.inFixed ? Engine.fixedTime : Engine.time); } }
 		public static float deltaTime { get { return Engine.inFixed ? fixedDeltaTime : frameDelta; } internal set { frameDelta = value; } }
-		public static float unscaledDeltaTime { get { return deltaTime; } }
-		public static float fixedDeltaTime { get; set; } = 0.02f;
-		public static float fixedTime { get { return (float)Engine.fixedTime; } }
-		public static float unscaledTime { get { return time; } }
-		public static float realtimeSinceStartup { get { return (float)Engine.time; } }
-		public static float timeSinceLevelLoad { get { return time; } }
-		public static int frameCount { get { return Engine.frame; } }
+		public static float fixedDeltaTime { get { return 0.02f; } }
 	}
 
 	public enum KeyCode
@@ -327,18 +319,15 @@ namespace UnityEngine
 	{
 		static Vector3 mouse;
 		static readonly bool[] held = new bool[3], down = new bool[3], up = new bool[3];
-		static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>(), keysDown = new HashSet<KeyCode>(), keysUp = new HashSet<KeyCode>();
+		static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>(), keysDown = new HashSet<KeyCode>();
 
 		public static Vector3 mousePosition { get { return mouse; } }
 		public static int touchCount { get { return 0; } }
-		public static bool anyKey { get { return keys.Count > 0 || held.Any(h => h); } }
-		public static bool anyKeyDown { get { return keysDown.Count > 0 || down.Any(h => h); } }
 		public static bool GetMouseButton(int button) { return held[button]; }
 		public static bool GetMouseButtonDown(int button) { return down[button]; }
 		public static bool GetMouseButtonUp(int button) { return up[button]; }
 		public static bool GetKey(KeyCode key) { return keys.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return keysUp.Contains(key); }
 
 		public static void SetMousePosition(Vector3 position) { mouse = position; }
 		public static void SetMouseButton(int button, bool isHeld)
@@ -349,7 +338,8 @@ namespace UnityEngine
 		}
 		public static void SetKey(KeyCode key, bool isHeld)
 		{
-			if (isHeld ? keys.Add(key) : keys.Remove(key)) (isHeld ? keysDown : keysUp).Add(key);
+			if (isHeld && keys.Add(key)) keysDown.Add(key);
+			if (!isHeld) keys.Remove(key);
 		}
 
 		internal static void EndFrame()
@@ -357,7 +347,6 @@ namespace UnityEngine
 			Array.Clear(down, 0, 3);
 			Array.Clear(up, 0, 3);
 			keysDown.Clear();
-			keysUp.Clear();
 		}
 		internal static void Clear()
 		{

@@ -1,4 +1,4 @@
-// Stand-in for the engine's services (UnityEngine: Debug, attributes, Application, Screen, QualitySettings, Resources, JsonUtility, WWW, SceneManager); not the engine's code.
+// Stand-in for the engine's services (UnityEngine: Debug, attributes, Application, Screen, QualitySettings, Resources, TextAsset, JsonUtility, WWW, SceneManager); not the engine's code.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -6,7 +6,6 @@ using System.Linq;
 using System.Net.Http;
 using System.Reflection;
 using System.Text;
-using System.Text.Json;
 using System.Text.Json.Nodes;
 using System.Threading.Tasks;
 
@@ -15,98 +14,54 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Console.WriteLine(message); }
-		public static void Log(object message, Object context) { Log(message); }
 		public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
-		public static void LogWarning(object message, Object context) { LogWarning(message); }
 		public static void LogError(object message) { Console.WriteLine("Error: " + message); }
-		public static void LogError(object message, Object context) { LogError(message); }
 		public static void LogException(Exception exception) { Console.WriteLine("Exception: " + exception); }
-		public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
-		public static void Assert(bool condition) { if (!condition) LogError("Assertion failed"); }
-		public static void Assert(bool condition, object message) { if (!condition) LogError("Assertion failed: " + message); }
 	}
 
 	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
 	[AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
-	[AttributeUsage(AttributeTargets.Class)] public sealed class DisallowMultipleComponent : Attribute { }
-	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
-	public class PropertyAttribute : Attribute { }
-	public sealed class HeaderAttribute : PropertyAttribute { public readonly string header; public HeaderAttribute(string header) { this.header = header; } }
-	public sealed class TooltipAttribute : PropertyAttribute { public readonly string tooltip; public TooltipAttribute(string tooltip) { this.tooltip = tooltip; } }
-	public sealed class RangeAttribute : PropertyAttribute { public readonly float min, max; public RangeAttribute(float min, float max) { this.min = min; this.max = max; } }
-	public sealed class SpaceAttribute : PropertyAttribute { public SpaceAttribute() { } public SpaceAttribute(float height) { } }
-	public sealed class TextAreaAttribute : PropertyAttribute { }
+	[AttributeUsage(AttributeTargets.Field)] public abstract class PropertyAttribute : Attribute { }
+	public sealed class HeaderAttribute : PropertyAttribute { public HeaderAttribute(string header) { } }
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public sealed class RequireComponent : Attribute
 	{
-		public Type m_Type0, m_Type1, m_Type2;
+		public Type m_Type0;
 		public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
-		public RequireComponent(Type requiredComponent, Type requiredComponent2) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; }
-		public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; m_Type2 = requiredComponent3; }
 	}
-
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16 }
 
 	public static class Application
 	{
 		public static bool isMobilePlatform { get { return false; } }
-		public static bool isEditor { get { return false; } }
-		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
 		public static string persistentDataPath { get { Directory.CreateDirectory(Engine.PersistentDataPath); return Engine.PersistentDataPath; } }
-		public static string dataPath { get { return Path.GetDirectoryName(Engine.ResourcesPath); } }
-		public static string streamingAssetsPath { get { return Path.Combine(dataPath, "StreamingAssets"); } }
-		public static int targetFrameRate { get; set; } = -1;
-		public static bool runInBackground { get; set; }
-		public static void Quit() { Debug.Log("Application.Quit"); }
-		public static void OpenURL(string url) { Debug.Log("Application.OpenURL " + url); }
+		public static string streamingAssetsPath { get { return Path.Combine(Path.GetDirectoryName(Engine.ResourcesPath), "StreamingAssets"); } }
 	}
 
 	public struct Resolution
 	{
-		public int width, height, refreshRate;
-		public override string ToString() { return width + " x " + height + " @ " + refreshRate + "Hz"; }
+		public int width, height;
 	}
 
 	public static class Screen
 	{
-		static Resolution current = new Resolution { width = 1920, height = 1080, refreshRate = 60 };
-		public static int width { get { return current.width; } }
-		public static int height { get { return current.height; } }
-		public static bool fullScreen { get; set; } = true;
-		public static Resolution currentResolution { get { return current; } }
-		public static Resolution[] resolutions
-		{
-			get
-			{
-				return new[] { (800, 600), (1024, 768), (1280, 720), (1366, 768), (1600, 900), (1920, 1080) }
-					.Select(r => new Resolution { width = r.Item1, height = r.Item2, refreshRate = 60 }).ToArray();
-			}
-		}
-		public static void SetResolution(int w, int h, bool full)
-		{
-			current = new Resolution { width = w, height = h, refreshRate = 60 };
-			fullScreen = full;
-		}
+		public static int width { get { return 1920; } }
+		public static int height { get { return 1080; } }
 	}
 
 	public static class QualitySettings
 	{
-		static int level = 5;
+		internal static int level = 5;
 		public static string[] names { get { return new[] { "Very Low", "Low", "Medium", "High", "Very High", "Ultra" }; } }
 		public static int GetQualityLevel() { return level; }
-		public static void SetQualityLevel(int index) { SetQualityLevel(index, true); }
-		public static void SetQualityLevel(int index, bool applyExpensiveChanges) { level = Math.Max(0, Math.Min(index, names.Length - 1)); }
+		public static void SetQualityLevel(int index) { level = Math.Max(0, Math.Min(index, names.Length - 1)); }
 	}
 
 	public class TextAsset : Object
 	{
 		readonly byte[] data;
-		public TextAsset(string text) { data = Encoding.UTF8.GetBytes(text); }
 		public TextAsset(byte[] bytes) { data = bytes; }
 		public string text { get { return Encoding.UTF8.GetString(data); } }
 		public byte[] bytes { get { return data; } }
-		public override string ToString() { return text; }
 	}
 
 	public static class Resources
@@ -119,27 +74,16 @@ namespace UnityEngine
 			string found = Directory.GetFiles(dir).Where(f => Path.GetFileNameWithoutExtension(f) == file && !f.EndsWith(".meta")).OrderBy(f => f).FirstOrDefault();
 			return found == null ? null : new TextAsset(File.ReadAllBytes(found)) { name = file };
 		}
-		public static T Load<T>(string path) where T : Object { return Load(path) as T; }
 	}
 
 	public static class JsonUtility
 	{
-		public static string ToJson(object obj) { return ToJson(obj, false); }
-		public static string ToJson(object obj, bool prettyPrint)
+		public static T FromJson<T>(string json)
 		{
-			return Write(obj).ToJsonString(new JsonSerializerOptions { WriteIndented = prettyPrint });
-		}
-		public static T FromJson<T>(string json) { return (T)FromJson(json, typeof(T)); }
-		public static object FromJson(string json, Type type)
-		{
-			object obj = Activator.CreateInstance(type, true);
-			FromJsonOverwrite(json, obj);
+			if (string.IsNullOrEmpty(json)) return default;
+			var obj = (T)Activator.CreateInstance(typeof(T), true);
+			Read(JsonNode.Parse(json) as JsonObject, obj);
 			return obj;
-		}
-		public static void FromJsonOverwrite(string json, object objectToOverwrite)
-		{
-			if (string.IsNullOrEmpty(json)) return;
-			Read(JsonNode.Parse(json) as JsonObject, objectToOverwrite);
 		}
 
 		static IEnumerable<FieldInfo> Fields(Type t)
@@ -149,27 +93,6 @@ namespace UnityEngine
 				list.InsertRange(0, t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
 					.Where(f => (f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsDefined(typeof(NonSerializedAttribute)) && !f.IsInitOnly));
 			return list;
-		}
-
-		static JsonNode Write(object v)
-		{
-			switch (v)
-			{
-				case null: return null;
-				case string s: return JsonValue.Create(s);
-				case bool b: return JsonValue.Create(b);
-				case Enum e: return JsonValue.Create(Convert.ToInt64(e));
-				case float f: return JsonValue.Create(f);
-				case double d: return JsonValue.Create(d);
-				case IConvertible c when v.GetType().IsPrimitive: return JsonValue.Create(Convert.ToInt64(c));
-				case System.Collections.IList l:
-					var arr = new JsonArray();
-					foreach (object e in l) arr.Add(Write(e));
-					return arr;
-			}
-			var o = new JsonObject();
-			foreach (FieldInfo f in Fields(v.GetType())) o[f.Name] = Write(f.GetValue(v));
-			return o;
 		}
 
 		static void Read(JsonObject node, object target)
@@ -207,33 +130,18 @@ namespace UnityEngine
 		}
 	}
 
-	public sealed class WWWForm
-	{
-		internal readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
-		public void AddField(string fieldName, string value) { fields.Add(new KeyValuePair<string, string>(fieldName, value)); }
-		public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
-	}
-
-	public class WWW : CustomYieldInstruction, IDisposable
+	public class WWW : CustomYieldInstruction
 	{
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
 		readonly Task<(byte[] data, string error)> task;
-		public readonly string url;
 
-		public WWW(string url) : this(url, (HttpContent)null) { }
-		public WWW(string url, WWWForm form) : this(url, new FormUrlEncodedContent(form.fields)) { }
-		public WWW(string url, byte[] postData) : this(url, new ByteArrayContent(postData)) { }
-		WWW(string url, HttpContent content)
-		{
-			this.url = url;
-			task = Fetch(url, content);
-		}
+		public WWW(string url) { task = Fetch(url); }
 
-		static async Task<(byte[], string)> Fetch(string url, HttpContent content)
+		static async Task<(byte[], string)> Fetch(string url)
 		{
 			try
 			{
-				using (HttpResponseMessage r = content == null ? await client.GetAsync(url).ConfigureAwait(false) : await client.PostAsync(url, content).ConfigureAwait(false))
+				using (HttpResponseMessage r = await client.GetAsync(url).ConfigureAwait(false))
 				{
 					byte[] body = await r.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
 					return r.IsSuccessStatusCode ? (body, null) : (body, (int)r.StatusCode + " " + r.ReasonPhrase);
@@ -245,26 +153,13 @@ namespace UnityEngine
 		public bool isDone { get { return task.IsCompleted; } }
 		public override bool keepWaiting { get { return !isDone; } }
 		public string error { get { return isDone ? task.Result.error : null; } }
-		public byte[] bytes { get { return isDone ? task.Result.data : new byte[0]; } }
-		public string text { get { return Encoding.UTF8.GetString(bytes); } }
-		public float progress { get { return isDone ? 1f : 0f; } }
-		public void Dispose() { }
+		public string text { get { return isDone ? Encoding.UTF8.GetString(task.Result.data) : ""; } }
 		public static string EscapeURL(string s) { return Uri.EscapeDataString(s ?? "").Replace("%20", "+"); }
-		public static string UnEscapeURL(string s) { return Uri.UnescapeDataString((s ?? "").Replace("+", " ")); }
 	}
 
 	public class AsyncOperation : YieldInstruction
 	{
-		public bool isDone { get; private set; }
-		public float progress { get { return isDone ? 1f : 0.9f; } }
-		public bool allowSceneActivation { get; set; } = true;
-		public int priority { get; set; }
-		public event Action<AsyncOperation> completed;
-		internal void Complete()
-		{
-			isDone = true;
-			completed?.Invoke(this);
-		}
+		public bool isDone { get; internal set; }
 	}
 }
 
@@ -272,24 +167,16 @@ namespace UnityEngine.Analytics { static class Placeholder { } }
 
 namespace UnityEngine.SceneManagement
 {
-	using System;
-
-	public enum LoadSceneMode { Single, Additive }
 
 	public struct Scene
 	{
 		public string name { get; internal set; }
-		public int buildIndex { get { return Engine.SceneIndex(name); } }
-		public bool isLoaded { get { return name == Engine.ActiveScene; } }
-		public bool IsValid() { return !string.IsNullOrEmpty(name); }
 	}
 
 	public static class SceneManager
 	{
-		public static event Action<Scene, LoadSceneMode> sceneLoaded;
 		public static Scene GetActiveScene() { return new Scene { name = Engine.ActiveScene }; }
 		public static void LoadScene(string sceneName) { Engine.LoadScene(sceneName); }
-		public static void LoadScene(int sceneBuildIndex) { Engine.LoadScene(Engine.SceneAt(sceneBuildIndex)); }
 		public static AsyncOperation LoadSceneAsync(string sceneName)
 		{
 			var op = new AsyncOperation();
@@ -297,7 +184,5 @@ namespace UnityEngine.SceneManagement
 			if (Engine.HasScene(sceneName)) Engine.pendingOp = op;
 			return op;
 		}
-		public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { return LoadSceneAsync(Engine.SceneAt(sceneBuildIndex)); }
-		internal static void RaiseLoaded(string name) { sceneLoaded?.Invoke(new Scene { name = name }, LoadSceneMode.Single); }
 	}
 }

@@ -22,7 +22,6 @@ namespace UnityEngine
 			set { if (this is Component c) c.gameObject.name = value; else _name = value; }
 		}
 
-		public int GetInstanceID() { return id; }
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 		public override bool Equals(object other) { return other is Object o ? this == o : other == null && destroyed; }
 		public override int GetHashCode() { return id; }
@@ -36,15 +35,10 @@ namespace UnityEngine
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
 		public static implicit operator bool(Object o) { return !(o is null) && !o.destroyed; }
 
-		public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original, null, false, false, default, default); }
-		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Clone(original, parent, false, false, default, default); }
-		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Clone(original, parent, worldPositionStays, false, default, default); }
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Clone(original, null, false, true, position, rotation); }
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Clone(original, parent, false, true, position, rotation); }
-		public static Object Instantiate(Object original) { return Clone(original, null, false, false, default, default); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clone(original, null, false, true, position, rotation); }
+		public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original, false, default, default); }
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Clone(original, true, position, rotation); }
 
-		static Object Clone(Object original, Transform parent, bool worldStays, bool placed, Vector3 position, Quaternion rotation)
+		static Object Clone(Object original, bool placed, Vector3 position, Quaternion rotation)
 		{
 			if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
 			GameObject src = original as GameObject ?? (original as Component)?.gameObject;
@@ -54,13 +48,8 @@ namespace UnityEngine
 			copy.name = src.name + "(Clone)";
 			foreach (var pair in map)
 				if (pair.Key is Component c) Serializer.CopyComponent(c, (Component)pair.Value, map);
-			Transform t = copy.transform;
-			Vector3 srcPos = src.transform.position;
-			Quaternion srcRot = src.transform.rotation;
-			if (parent != null) t.SetParentRaw(parent, false);
-			if (placed) { t.position = position; t.rotation = rotation; }
-			else if (parent == null) { t.localPosition = srcPos; t.localRotation = srcRot; }
-			else if (worldStays) { t.position = srcPos; t.rotation = srcRot; }
+			copy.transform.localPosition = placed ? position : src.transform.position;
+			copy.transform.localRotation = placed ? rotation : src.transform.rotation;
 			Engine.Created(copy);
 			return original is GameObject ? copy : map[original];
 		}
@@ -70,7 +59,6 @@ namespace UnityEngine
 			var go = new GameObject(src.name, false);
 			go.activeSelf0 = src.activeSelf0;
 			go.tag = src.tag;
-			go.layer = src.layer;
 			map[src] = go;
 			foreach (Component c in src.components)
 				map[c] = c.GetType() == typeof(Transform) ? go.transform : go.AddRaw(c.GetType());
@@ -99,10 +87,8 @@ namespace UnityEngine
 			if (go != null) go.transform.root.gameObject.keep = true;
 		}
 
-		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
-		public static Object FindObjectOfType(Type type) { return FindObjectsOfType(type).FirstOrDefault(); }
-		public static T[] FindObjectsOfType<T>() where T : Object { return FindObjectsOfType(typeof(T)).Cast<T>().ToArray(); }
-		public static Object[] FindObjectsOfType(Type type)
+		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectsOfType(typeof(T)).FirstOrDefault(); }
+		internal static Object[] FindObjectsOfType(Type type)
 		{
 			var list = new List<Object>();
 			foreach (GameObject go in Engine.objects.ToArray())
@@ -122,15 +108,9 @@ namespace UnityEngine
 		[NonSerialized] internal bool activeSelf0 = true;
 		[NonSerialized] internal bool keep;
 		public string tag = "Untagged";
-		public int layer;
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, true) { }
-		public GameObject(string name, params Type[] components) : this(name, false)
-		{
-			foreach (Type t in components) AddComponentTo(t);
-			Engine.Created(this);
-		}
 		internal GameObject(string name, bool announce)
 		{
 			this.name = name;
@@ -148,7 +128,6 @@ namespace UnityEngine
 		{
 			get { return !destroyed && activeSelf0 && (transform.parent is null || transform.parent.gameObject.activeInHierarchy); }
 		}
-		public bool CompareTag(string t) { return tag == t; }
 
 		public void SetActive(bool value)
 		{
@@ -168,8 +147,7 @@ namespace UnityEngine
 		Component AddComponentTo(Type type)
 		{
 			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (Type req in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
-					if (req != null && GetComponent(req) == null) AddComponentTo(req);
+				if (GetComponent(r.m_Type0) == null) AddComponentTo(r.m_Type0);
 			return AddRaw(type);
 		}
 
@@ -194,7 +172,6 @@ namespace UnityEngine
 			return null;
 		}
 		public T[] GetComponents<T>() { return components.Where(c => c is T && !c.destroyed).Cast<T>().ToArray(); }
-		public Component[] GetComponents(Type type) { return components.Where(c => type.IsInstanceOfType(c) && !c.destroyed).ToArray(); }
 
 		internal IEnumerable<GameObject> Tree(bool includeInactive)
 		{
@@ -229,7 +206,6 @@ namespace UnityEngine
 
 		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
 			if (destroyed) return;
@@ -255,15 +231,6 @@ namespace UnityEngine
 			}
 			return null;
 		}
-		public static GameObject FindWithTag(string tag)
-		{
-			return Engine.objects.FirstOrDefault(g => !g.destroyed && g.activeInHierarchy && g.tag == tag);
-		}
-		public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
-		public static GameObject[] FindGameObjectsWithTag(string tag)
-		{
-			return Engine.objects.Where(g => !g.destroyed && g.activeInHierarchy && g.tag == tag).ToArray();
-		}
 	}
 
 	public class Component : Object
@@ -273,8 +240,6 @@ namespace UnityEngine
 
 		public GameObject gameObject { get { return go; } }
 		public Transform transform { get { return go.transform; } }
-		public string tag { get { return go.tag; } set { go.tag = value; } }
-		public bool CompareTag(string t) { return go.tag == t; }
 
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return go.GetComponent(type); }
@@ -287,10 +252,8 @@ namespace UnityEngine
 		public T GetComponentInParent<T>() { return go.GetComponentInParent<T>(); }
 		public void SendMessage(string methodName) { go.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { go.SendMessage(methodName, value, options); }
 
 		internal virtual bool IsEnabled { get { return true; } }
-		internal virtual void OnEngineAwake() { }
 		internal virtual void OnEngineEnable(bool on) { }
 		internal virtual void OnEngineDestroy() { }
 		internal virtual void OnEngineCopied(Component source) { }
@@ -326,20 +289,17 @@ namespace UnityEngine
 		public bool IsInvoking(string methodName) { return Engine.invokes.Any(i => i.owner == this && i.method == methodName); }
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Coroutines.Start(this, routine, null); }
-		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-		public Coroutine StartCoroutine(string methodName, object value)
+		public Coroutine StartCoroutine(string methodName)
 		{
-			MethodInfo m = Messages.Find(GetType(), methodName, value == null ? 0 : 1);
+			MethodInfo m = Messages.Find(GetType(), methodName, 0);
 			if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-			var routine = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value });
-			return Coroutines.Start(this, routine, methodName);
+			return Coroutines.Start(this, (IEnumerator)m.Invoke(this, null), methodName);
 		}
 		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.Stop(); }
 		public void StopCoroutine(IEnumerator routine) { foreach (Coroutine c in Coroutines.all.Where(c => c.owner == this && c.routine == routine).ToList()) c.Stop(); }
 		public void StopCoroutine(string methodName) { foreach (Coroutine c in Coroutines.all.Where(c => c.owner == this && c.methodName == methodName).ToList()) c.Stop(); }
 		public void StopAllCoroutines() { foreach (Coroutine c in Coroutines.all.Where(c => c.owner == this).ToList()) c.Stop(); }
 
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	static class Messages

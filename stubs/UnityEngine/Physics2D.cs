@@ -1,37 +1,21 @@
-// Stand-in for the engine's 2D physics (UnityEngine: Rigidbody2D, Collider2D family, Physics2D); overlaps only, no collision response; not the engine's code.
+// Stand-in for the engine's 2D physics (UnityEngine: Rigidbody2D, Collider2D family, Physics2D); overlaps, and a dynamic circle pushed out of solid static polygons (no other collision response); not the engine's code.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine
 {
-	public enum ForceMode2D { Force, Impulse }
-	public enum RigidbodyType2D { Dynamic, Kinematic, Static }
-	[Flags] public enum RigidbodyConstraints2D { None = 0, FreezePositionX = 1, FreezePositionY = 2, FreezePosition = 3, FreezeRotation = 4, FreezeAll = 7 }
 
 	public class Rigidbody2D : Component
 	{
 		Vector2 m_Velocity;
 		float m_Rotation;
-		public float angularVelocity, mass = 1f, gravityScale = 1f, drag, angularDrag = 0.05f;
-		public RigidbodyType2D bodyType;
-		public bool simulated = true;
-		public RigidbodyConstraints2D constraints;
+		public float mass = 1f, gravityScale = 1f;
+		public bool isKinematic, simulated = true;
 		[NonSerialized] Vector2 force;
 		[NonSerialized] bool sleeping;
 
-		public bool isKinematic { get { return bodyType == RigidbodyType2D.Kinematic; } set { bodyType = value ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic; } }
-		public bool freezeRotation
-		{
-			get { return (constraints & RigidbodyConstraints2D.FreezeRotation) != 0; }
-			set { constraints = value ? constraints | RigidbodyConstraints2D.FreezeRotation : constraints & ~RigidbodyConstraints2D.FreezeRotation; }
-		}
 		public Vector2 velocity { get { return m_Velocity; } set { m_Velocity = value; sleeping = false; } }
-		public Vector2 position
-		{
-			get { return transform.position; }
-			set { transform.position = new Vector3(value.x, value.y, transform.position.z); }
-		}
 		public float rotation
 		{
 			get { return m_Rotation += Mathf.DeltaAngle(m_Rotation, transform.eulerAngles.z); }
@@ -43,58 +27,32 @@ namespace UnityEngine
 			}
 		}
 
-		public void AddForce(Vector2 f) { AddForce(f, ForceMode2D.Force); }
-		public void AddForce(Vector2 f, ForceMode2D mode)
+		public void AddForce(Vector2 f)
 		{
-			if (mode == ForceMode2D.Impulse) m_Velocity += f / mass;
-			else force += f;
+			force += f;
 			sleeping = false;
 		}
-		public void MovePosition(Vector2 p) { position = p; }
-		public void MoveRotation(float angle) { rotation = angle; }
-		public void Sleep() { sleeping = true; m_Velocity = Vector2.zero; angularVelocity = 0f; }
+		public void Sleep() { sleeping = true; m_Velocity = Vector2.zero; }
 		public void WakeUp() { sleeping = false; }
-		public bool IsSleeping() { return sleeping; }
-		public bool IsAwake() { return !sleeping; }
 
 		internal void Integrate(float dt)
 		{
-			if (!simulated || bodyType == RigidbodyType2D.Static || sleeping) return;
-			if (bodyType == RigidbodyType2D.Dynamic)
-			{
-				m_Velocity += (Physics2D.gravity * gravityScale + force / mass) * dt;
-				m_Velocity *= 1f / (1f + dt * drag);
-				angularVelocity *= 1f / (1f + dt * angularDrag);
-			}
+			if (!simulated || sleeping) return;
+			if (!isKinematic) m_Velocity += (Physics2D.gravity * gravityScale + force / mass) * dt;
 			force = Vector2.zero;
-			if ((constraints & RigidbodyConstraints2D.FreezePositionX) != 0) m_Velocity.x = 0f;
-			if ((constraints & RigidbodyConstraints2D.FreezePositionY) != 0) m_Velocity.y = 0f;
 			if (m_Velocity != Vector2.zero) transform.position += (Vector3)(m_Velocity * dt);
-			if (angularVelocity != 0f && !freezeRotation) rotation = rotation + angularVelocity * dt;
 		}
 	}
 
 	public abstract class Collider2D : Behaviour
 	{
 		public bool isTrigger;
-		public Vector2 offset;
 
-		public Rigidbody2D attachedRigidbody { get { return GetComponentInParent<Rigidbody2D>(); } }
-		public Bounds bounds
-		{
-			get
-			{
-				Shape s = GetShape();
-				return new Bounds(new Vector3((s.min.x + s.max.x) / 2f, (s.min.y + s.max.y) / 2f, transform.position.z), s.max - s.min);
-			}
-		}
-		public bool OverlapPoint(Vector2 point) { return GetShape().Contains(point); }
-		public bool IsTouching(Collider2D other) { return Physics2D.contacts.Contains(Physics2D.Key(this, other)); }
-
+		internal Rigidbody2D Body { get { return GetComponentInParent<Rigidbody2D>(); } }
 		internal abstract Shape GetShape();
 		internal Shape Poly(IEnumerable<Vector2> local)
 		{
-			return new Shape(local.Select(p => (Vector2)transform.TransformPoint(p + offset)).ToArray());
+			return new Shape(local.Select(p => (Vector2)transform.TransformPoint(p)).ToArray());
 		}
 	}
 
@@ -114,7 +72,7 @@ namespace UnityEngine
 		internal override Shape GetShape()
 		{
 			Vector3 s = transform.lossyScale;
-			return new Shape(transform.TransformPoint(offset), radius * Math.Max(Math.Abs(s.x), Math.Abs(s.y)));
+			return new Shape(transform.position, radius * Math.Max(Math.Abs(s.x), Math.Abs(s.y)));
 		}
 	}
 
@@ -156,6 +114,18 @@ namespace UnityEngine
 				if ((a.y > p.y) != (b.y > p.y) && p.x < (b.x - a.x) * (p.y - a.y) / (b.y - a.y) + a.x) inside = !inside;
 			}
 			return inside;
+		}
+
+		internal Vector2 PushOut(Vector2 p, float r)
+		{
+			Vector2 q = Edges().Select(e => Nearest(p, e.Item1, e.Item2)).OrderBy(x => (x - p).sqrMagnitude).First();
+			return Contains(p) ? (q - p) + (q - p).normalized * r : (p - q).normalized * (r - (p - q).magnitude);
+		}
+
+		static Vector2 Nearest(Vector2 p, Vector2 a, Vector2 b)
+		{
+			Vector2 ab = b - a;
+			return a + ab * (ab.sqrMagnitude < 1e-12f ? 0f : Mathf.Clamp01(Vector2.Dot(p - a, ab) / ab.sqrMagnitude));
 		}
 
 		IEnumerable<(Vector2, Vector2)> Edges() { for (int i = 0; i < poly.Length; i++) yield return (poly[i], poly[(i + 1) % poly.Length]); }
@@ -206,18 +176,9 @@ namespace UnityEngine
 		}
 	}
 
-	public struct ContactPoint2D
-	{
-		public Vector2 point, normal;
-		public Collider2D collider, otherCollider;
-	}
-
 	public class Collision2D
 	{
-		public Collider2D collider, otherCollider;
-		public Rigidbody2D rigidbody, otherRigidbody;
-		public Vector2 relativeVelocity;
-		public ContactPoint2D[] contacts;
+		public Collider2D collider;
 		public GameObject gameObject { get { return collider.gameObject; } }
 		public Transform transform { get { return collider.transform; } }
 	}
@@ -225,10 +186,7 @@ namespace UnityEngine
 	public struct RaycastHit2D
 	{
 		public Collider2D collider;
-		public Vector2 point, normal;
-		public float distance;
-		public Transform transform { get { return collider != null ? collider.transform : null; } }
-		public Rigidbody2D rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
+		internal float distance;
 		public static implicit operator bool(RaycastHit2D hit) { return hit.collider != null; }
 	}
 
@@ -237,7 +195,7 @@ namespace UnityEngine
 		public static Vector2 gravity = new Vector2(0f, -9.81f);
 		internal static readonly HashSet<(Collider2D, Collider2D)> contacts = new HashSet<(Collider2D, Collider2D)>();
 
-		internal static (Collider2D, Collider2D) Key(Collider2D a, Collider2D b) { return a.GetInstanceID() < b.GetInstanceID() ? (a, b) : (b, a); }
+		internal static (Collider2D, Collider2D) Key(Collider2D a, Collider2D b) { return a.id < b.id ? (a, b) : (b, a); }
 
 		static List<Collider2D> Colliders()
 		{
@@ -256,7 +214,7 @@ namespace UnityEngine
 
 			List<Collider2D> all = Colliders();
 			var shapes = all.ToDictionary(c => c, c => c.GetShape());
-			var bodies = all.ToDictionary(c => c, c => c.attachedRigidbody);
+			var bodies = all.ToDictionary(c => c, c => c.Body);
 			var now = new HashSet<(Collider2D, Collider2D)>();
 			for (int i = 0; i < all.Count; i++)
 				for (int j = i + 1; j < all.Count; j++)
@@ -271,51 +229,56 @@ namespace UnityEngine
 			foreach (var pair in now.Where(p => !contacts.Contains(p)).ToList())
 			{
 				contacts.Add(pair);
-				Notify(pair, "Enter", shapes);
+				Notify(pair, "Enter");
 			}
 			foreach (var pair in contacts.Where(p => !now.Contains(p)).ToList())
 			{
 				contacts.Remove(pair);
-				Notify(pair, "Exit", shapes);
+				Notify(pair, "Exit");
 			}
+			foreach (var (a, b) in now)
+				if (!a.isTrigger && !b.isTrigger)
+				{
+					PushOut(a, b);
+					PushOut(b, a);
+				}
+		}
+
+		static void PushOut(Collider2D circle, Collider2D solid)
+		{
+			Rigidbody2D body = circle.Body;
+			Shape c = circle.GetShape(), w = solid.GetShape();
+			if (!Dyn(body) || solid.Body != null || c.poly != null || w.poly == null || circle.destroyed) return;
+			Vector2 n = w.PushOut(c.center, c.radius);
+			body.transform.position += (Vector3)n;
+			n = n.normalized;
+			float into = Vector2.Dot(body.velocity, n);
+			if (into < 0f) body.velocity -= n * into;
 		}
 
 		static bool Sim(Rigidbody2D r) { return r != null && r.simulated; }
-		static bool Dyn(Rigidbody2D r) { return Sim(r) && r.bodyType == RigidbodyType2D.Dynamic; }
+		static bool Dyn(Rigidbody2D r) { return Sim(r) && !r.isKinematic; }
 
-		static void Notify((Collider2D a, Collider2D b) pair, string phase, Dictionary<Collider2D, Shape> shapes)
+		static void Notify((Collider2D a, Collider2D b) pair, string phase)
 		{
 			bool trigger = pair.a.isTrigger || pair.b.isTrigger;
 			foreach (var (self, other) in new[] { (pair.a, pair.b), (pair.b, pair.a) })
 			{
 				if (self.destroyed || !self.gameObject.activeInHierarchy) continue;
-				object arg = other;
-				if (!trigger)
-				{
-					Rigidbody2D rs = self.attachedRigidbody, ro = other.attachedRigidbody;
-					Vector2 point = shapes.TryGetValue(other, out Shape s) && shapes.TryGetValue(self, out Shape t)
-						? (Vector2)((Vector3.Max(s.min, t.min) + Vector3.Min(s.max, t.max)) / 2f) : (Vector2)self.transform.position;
-					arg = new Collision2D
-					{
-						collider = other, otherCollider = self, rigidbody = ro, otherRigidbody = rs,
-						relativeVelocity = (ro != null ? ro.velocity : Vector2.zero) - (rs != null ? rs.velocity : Vector2.zero),
-						contacts = new[] { new ContactPoint2D { point = point, collider = other, otherCollider = self } }
-					};
-				}
+				object arg = trigger ? other : (object)new Collision2D { collider = other };
 				string message = (trigger ? "OnTrigger" : "OnCollision") + phase + "2D";
 				Messages.Send(self.gameObject, message, arg);
-				Rigidbody2D body = self.attachedRigidbody;
+				Rigidbody2D body = self.Body;
 				if (body != null && body.gameObject != self.gameObject) Messages.Send(body.gameObject, message, arg);
 			}
 		}
 
-		public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction) { return Raycast(origin, direction, float.PositiveInfinity); }
-		public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance)
+		public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction)
 		{
-			RaycastHit2D[] hits = RaycastAll(origin, direction, distance);
+			RaycastHit2D[] hits = RaycastAll(origin, direction);
 			return hits.Length > 0 ? hits[0] : default;
 		}
-		public static RaycastHit2D[] RaycastAll(Vector2 origin, Vector2 direction, float distance = float.PositiveInfinity)
+		static RaycastHit2D[] RaycastAll(Vector2 origin, Vector2 direction)
 		{
 			Vector2 dir = direction.normalized;
 			var hits = new List<(RaycastHit2D hit, float z, int order)>();
@@ -324,8 +287,8 @@ namespace UnityEngine
 			{
 				Shape s = all[i].GetShape();
 				float? t = dir == Vector2.zero ? (s.Contains(origin) ? 0f : (float?)null) : s.Ray(origin, dir);
-				if (t == null || t > distance) continue;
-				hits.Add((new RaycastHit2D { collider = all[i], distance = t.Value, point = origin + dir * t.Value, normal = -dir }, all[i].transform.position.z, -i));
+				if (t == null) continue;
+				hits.Add((new RaycastHit2D { collider = all[i], distance = t.Value }, all[i].transform.position.z, -i));
 			}
 			return hits.OrderBy(h => h.hit.distance).ThenBy(h => h.z).ThenBy(h => h.order).Select(h => h.hit).ToArray();
 		}

@@ -7,15 +7,12 @@ namespace UnityEngine
 {
 	public class Camera : Behaviour
 	{
-		public float orthographicSize = 5f;
-		public bool orthographic = true;
-
 		public static Camera main
 		{
 			get
 			{
-				Camera[] all = FindObjectsOfType<Camera>().Where(c => c.enabled).ToArray();
-				return all.FirstOrDefault(c => c.tag == "MainCamera" || c.name == "Main Camera") ?? all.FirstOrDefault();
+				Camera[] all = FindObjectsOfType(typeof(Camera)).Cast<Camera>().Where(c => c.enabled).ToArray();
+				return all.FirstOrDefault(c => c.gameObject.tag == "MainCamera" || c.name == "Main Camera") ?? all.FirstOrDefault();
 			}
 		}
 
@@ -24,51 +21,39 @@ namespace UnityEngine
 		public Ray ScreenPointToRay(Vector3 position) { return new Ray(new Vector3(position.x, position.y, transform.position.z), Vector3.forward); }
 	}
 
-	public class Sprite : Object { }
-
 	public class Material : Object
 	{
 		public Color color = Color.white;
-		public Material() { }
-		public Material(Material source) { color = source.color; name = source.name; }
+		internal Material() { }
+		internal Material(Material source) { color = source.color; name = source.name; }
 	}
 
 	public class Renderer : Component
 	{
-		[SerializeField] bool m_Enabled = true;
 		Material m_Material = new Material();
 		[NonSerialized] bool instanced;
 		public int sortingOrder;
 		public string sortingLayerName = "Default";
 
-		public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
-		public bool isVisible { get { return m_Enabled && gameObject.activeInHierarchy; } }
-		public Material sharedMaterial { get { return m_Material; } set { m_Material = value; instanced = false; } }
+		public bool enabled = true;
 		public Material material
 		{
 			get
 			{
-				if (!instanced) { m_Material = new Material(m_Material ?? new Material()); instanced = true; }
+				if (!instanced) { m_Material = new Material(m_Material); instanced = true; }
 				return m_Material;
 			}
-			set { m_Material = value; instanced = true; }
 		}
-		public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
 	}
 
 	public class SpriteRenderer : Renderer
 	{
-		public Sprite sprite;
 		public Color color = Color.white;
-		public bool flipX, flipY;
 	}
 
 	public class LineRenderer : Renderer
 	{
 		Vector3[] m_Positions = { Vector3.zero, new Vector3(0f, 0f, 1f) };
-		public float startWidth = 1f, endWidth = 1f;
-		public Color startColor = Color.white, endColor = Color.white;
-		public bool useWorldSpace = true;
 
 		public int positionCount
 		{
@@ -76,16 +61,13 @@ namespace UnityEngine
 			set { Array.Resize(ref m_Positions, Math.Max(0, value)); }
 		}
 		public void SetPosition(int index, Vector3 position) { m_Positions[index] = position; }
-		public Vector3 GetPosition(int index) { return m_Positions[index]; }
-		public void SetPositions(Vector3[] positions) { m_Positions = (Vector3[])positions.Clone(); }
 	}
 
 	public class ParticleSystem : Component
 	{
 		public struct Particle
 		{
-			public Vector3 position, velocity;
-			public float remainingLifetime, startLifetime;
+			public Vector3 position;
 		}
 
 		public struct MainModule
@@ -94,10 +76,7 @@ namespace UnityEngine
 			internal MainModule(ParticleSystem ps) { this.ps = ps; }
 			public float duration { get { return ps.m_Duration; } set { ps.m_Duration = value; } }
 			public bool loop { get { return ps.m_Loop; } set { ps.m_Loop = value; } }
-			public bool playOnAwake { get { return ps.m_PlayOnAwake; } set { ps.m_PlayOnAwake = value; } }
-			public float startLifetime { get { return ps.m_StartLifetime; } set { ps.m_StartLifetime = value; } }
 			public float startSpeedMultiplier { get { return ps.m_StartSpeed; } set { ps.m_StartSpeed = value; } }
-			public int maxParticles { get { return ps.m_MaxParticles; } set { ps.m_MaxParticles = value; } }
 		}
 
 		public struct EmissionModule
@@ -109,48 +88,43 @@ namespace UnityEngine
 		}
 
 		float m_Duration = 5f, m_StartLifetime = 5f, m_StartSpeed = 5f, m_Rate = 10f;
-		bool m_Loop = true, m_PlayOnAwake = true, m_EmissionEnabled = true;
+		bool m_Loop = true, m_EmissionEnabled = true;
 		int m_MaxParticles = 1000;
-		[NonSerialized] bool playing, paused;
+		[NonSerialized] bool playing;
 		[NonSerialized] float elapsed, owed;
 		[NonSerialized] readonly List<float> births = new List<float>();
 
 		public MainModule main { get { return new MainModule(this); } }
 		public EmissionModule emission { get { return new EmissionModule(this); } }
 		public float duration { get { return m_Duration; } }
-		public bool isPlaying { get { return playing && !paused; } }
-		public bool isStopped { get { return !playing && births.Count == 0; } }
-		public bool isEmitting { get { return playing && (m_Loop || elapsed < m_Duration); } }
+		public bool isPlaying { get { return playing; } }
+
 		public int particleCount { get { return births.Count; } }
-		public float time { get { return elapsed; } }
 
 		public void Play() { Play(true); }
-		public void Play(bool withChildren)
+		void Play(bool withChildren)
 		{
 			if (!playing) elapsed = 0f;
 			playing = true;
-			paused = false;
 			if (withChildren) foreach (ParticleSystem p in Children()) p.Play(false);
 		}
 		public void Stop() { Stop(true); }
-		public void Stop(bool withChildren)
+		void Stop(bool withChildren)
 		{
 			playing = false;
 			if (withChildren) foreach (ParticleSystem p in Children()) p.Stop(false);
 		}
-		public void Pause() { paused = true; }
 		public void Clear() { births.Clear(); }
 		public bool IsAlive() { return IsAlive(true); }
-		public bool IsAlive(bool withChildren)
+		bool IsAlive(bool withChildren)
 		{
-			return isEmitting || births.Count > 0 || withChildren && Children().Any(p => p.IsAlive(false));
+			return playing || births.Count > 0 || withChildren && Children().Any(p => p.IsAlive(false));
 		}
-		public void Emit(int count) { for (int i = 0; i < count && births.Count < m_MaxParticles; i++) births.Add(0f); }
 		public int GetParticles(Particle[] particles)
 		{
 			int n = Math.Min(particles.Length, births.Count);
 			for (int i = 0; i < n; i++)
-				particles[i] = new Particle { position = transform.position, velocity = transform.up * m_StartSpeed, startLifetime = m_StartLifetime, remainingLifetime = m_StartLifetime - births[i] };
+				particles[i] = new Particle { position = transform.position };
 			return n;
 		}
 
@@ -159,12 +133,11 @@ namespace UnityEngine
 		internal override void OnEngineEnable(bool on)
 		{
 			if (!on) { playing = false; births.Clear(); }
-			else if (m_PlayOnAwake && !playing) Play(false);
+			else if (!playing) Play(false);
 		}
 
 		internal override void OnEngineFrame(float dt)
 		{
-			if (paused) return;
 			for (int i = births.Count - 1; i >= 0; i--)
 				if ((births[i] += dt) >= m_StartLifetime) births.RemoveAt(i);
 			if (!playing) return;

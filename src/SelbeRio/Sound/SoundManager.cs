@@ -9,13 +9,19 @@ namespace SelbeRio.Sound
 
 		public List<AudibleSound> currentlyPlayingSounds = new List<AudibleSound>();
 
-		private List<SoundLayer> layers = new List<SoundLayer>();
+		private List<SoundLayer> layers;
 		private GameObject holder;
 
 		private SoundManager()
 		{
 			this.holder = new GameObject("SoundManager");
 			Object.DontDestroyOnLoad(this.holder);
+			this.addLayers();
+		}
+
+		private void addLayers()
+		{
+			this.layers = new List<SoundLayer>();
 			this.layers.Add(new SoundLayer(SoundLayer.BACKGROUND));
 			this.layers.Add(new SoundLayer(SoundLayer.SFX));
 			this.layers.Add(new SoundLayer(SoundLayer.VOICE));
@@ -35,8 +41,7 @@ namespace SelbeRio.Sound
 			if(instance != null)
 			{
 				instance.StopAll();
-				Object.Destroy(instance.holder);
-				instance = null;
+				instance.addLayers();
 			}
 		}
 

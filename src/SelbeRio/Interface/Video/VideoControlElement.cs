@@ -21,7 +21,7 @@ namespace SelbeRio.Interface.Video
 			if(this.transform is RectTransform){
 				float calcTime = tCalc.calcTime((this.transform as RectTransform).anchoredPosition, visiblePosition);
 				
-				this.GetComponent<RectTransform>().DOAnchorPos(visiblePosition, calcTime).SetEase(Ease.OutSine);
+				moveTween = this.GetComponent<RectTransform>().DOAnchorPos(visiblePosition, calcTime).SetEase(Ease.OutSine);
 				
 			}else{
 				float calcTime = tCalc.calcTime(this.transform.position, visiblePosition);
@@ -37,7 +37,7 @@ namespace SelbeRio.Interface.Video
 			
 			if(this.transform is RectTransform){
 				float calcTime = tCalc.calcTime((this.transform as RectTransform).anchoredPosition, hiddenPosition);
-				this.GetComponent<RectTransform>().DOAnchorPos(hiddenPosition, calcTime).SetEase(Ease.OutSine);
+				moveTween = this.GetComponent<RectTransform>().DOAnchorPos(hiddenPosition, calcTime).SetEase(Ease.OutSine);
 				
 			}else{
 				float calcTime = tCalc.calcTime(this.transform.position, hiddenPosition);

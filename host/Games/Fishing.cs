@@ -1,0 +1,40 @@
+// Scene of Fishing: a rod on a pivot, a fish prefab (four colour frames, each with 32 symbol frames: 0-11 good), a bucket of five fish, lives.
+using UnityEngine;
+using SelbeRio.Visual;
+
+namespace Host
+{
+	static class FishingScene
+	{
+		[Scene("Fishing")]
+		static void Build_()
+		{
+			Build.Camera();
+			Fishing game = Build.Obj<Fishing>("SCRIPT");
+			game.unditaRotatePoint = Build.Obj("unditaRotatePoint", null, 0f, 4.5f);
+			game.undita = Build.Obj("undita", game.unditaRotatePoint, 0f, -1f);
+			Build.Sprite(game.undita);
+			GameObject bucket = Build.Obj("bucket", null, 6f, -4.4f);
+			for (int i = 0; i < 5; i++)
+				Build.Sprite(game.fishBucket[i] = Build.Off(Build.Obj("bucketFish" + (i + 1), bucket, 0.4f * i, 0f)));
+			game.fish = Build.Prefab("fish");
+			Build.Add<ObjectSequence>(game.fish);
+			Build.Box(game.fish, 1.6f, 0.8f);
+			for (int c = 0; c < 4; c++) {
+				GameObject colour = Build.Obj("colour" + c, game.fish);
+				Build.Sprite(colour);
+				GameObject symbols = Build.Obj("symbols", colour);
+				Build.Add<ObjectSequence>(symbols);
+				for (int s = 0; s < 32; s++)
+					Build.Sprite(Build.Obj("sym" + s, symbols), 1);
+			}
+			game.effect = Build.Prefab("effect");
+			game.bg = Build.Clip("bg", 30f);
+			game.goodFX = Build.Clip("good");
+			game.badFX = Build.Clip("bad");
+			game.lifeHUD = Build.Obj<LifeHUD>("lifes", null, -7f, 4.5f);
+			for (int i = 0; i < 3; i++)
+				Build.Sprite(Build.Obj("life" + (i + 1), game.lifeHUD.gameObject, 0.6f * i, 0f));
+		}
+	}
+}

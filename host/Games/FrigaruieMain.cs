@@ -1,0 +1,39 @@
+// Scene of FrigaruieMain: three faces, a skewer prefab (raw, done, burnt frames), three load bars that run right, lives.
+using UnityEngine;
+using SelbeRio.Visual;
+
+namespace Host
+{
+	static class FrigaruieMainScene
+	{
+		static GameObject Frames(GameObject go, params string[] frames)
+		{
+			Build.Add<ObjectSequence>(go);
+			foreach (string frame in frames)
+				Build.Sprite(Build.Obj(frame, go));
+			return go;
+		}
+
+		[Scene("FrigaruieMain")]
+		static void Build_()
+		{
+			Build.Camera();
+			FrigaruieMain game = Build.Obj<FrigaruieMain>("SCRIPT");
+			float[] x = { -5.1f, 0.57f, 6.24f }, bar = { -8.646f, -2.409f, 3.766f };
+			for (int i = 0; i < 3; i++) {
+				game.faces[i] = Frames(Build.Obj("face" + (i + 1), null, x[i], 2.5f), "surprised", "happy", "angry");
+				Build.Sprite(game.loadBars[i] = Build.Obj("loadBar" + (i + 1), null, bar[i], 0.3f));
+			}
+			game.frigaruie = Frames(Build.Prefab("frigaruie"), "raw", "done", "burnt");
+			Build.Box(game.frigaruie, 1f, 3f);
+			game.poofEffect = Build.Prefab("poof");
+			game.bg = Build.Clip("bg", 30f);
+			game.goodFX = Build.Clip("good");
+			game.badFX = Build.Clip("bad");
+			game.clickFX = Build.Clip("click", 0.2f);
+			game.lifeHUD = Build.Obj<LifeHUD>("lifes", null, -7f, 4.5f);
+			for (int i = 0; i < 3; i++)
+				Build.Sprite(Build.Obj("life" + (i + 1), game.lifeHUD.gameObject, 0.6f * i, 0f));
+		}
+	}
+}

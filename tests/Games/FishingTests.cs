@@ -1,0 +1,60 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Games
+{
+	public class FishingTests
+	{
+		static string Fish(int from, int to, ICollection<string> skip)
+		{
+			for (int s = from; s <= to; s++) {
+				GameObject symbol = GameObject.Find("sym" + s);
+				if (!skip.Contains("sym" + s) && symbol != null && Mathf.Abs(symbol.transform.position.x) < 8f)
+					return "sym" + s;
+			}
+			return null;
+		}
+
+		static int Lives()
+		{
+			int lives = 0;
+			foreach (Transform life in GameObject.Find("lifes").transform)
+				if (life.gameObject.activeSelf)
+					lives++;
+			return lives;
+		}
+
+		[Fact]
+		public void CatchingTwentyGoodFishEndsGood()
+		{
+			Play.Scene("Fishing");
+			for (int i = 0; i < 300 && Play.Result == -1; i++) {
+				string good = Fish(0, 11, new string[0]);
+				if (good != null)
+					Play.Do("click " + good, "wait 0.4");
+				Play.Do("wait 0.3");
+			}
+			Assert.Equal(1, Play.Result);
+		}
+
+		[Fact]
+		public void ThreeBadFishEndBadWhileASecondTapOnOneCostsNothing()
+		{
+			Play.Scene("Fishing");
+			List<string> picked = new List<string>();
+			while (picked.Count < 3) {
+				string bad = Fish(12, 31, picked);
+				if (bad == null) {
+					Play.Do("wait 0.3");
+					continue;
+				}
+				picked.Add(bad);
+				Play.Do("click " + bad, "click " + bad);
+				if (picked.Count < 3)
+					Assert.Equal(3 - picked.Count, Lives());
+				Assert.Equal(picked.Count < 3 ? -1 : 0, Play.Result);
+			}
+		}
+	}
+}

@@ -1,0 +1,52 @@
+using UnityEngine;
+using SelbeRio.Visual;
+using Xunit;
+
+namespace Tests.Games
+{
+	public class IceCrackerTests
+	{
+		static uint Colour(string name)
+		{
+			return GameObject.Find(name).GetComponent<ObjectSequence>().CurrentChildIndex;
+		}
+
+		[Fact]
+		public void CrackingEachDotWithTheStickOfItsColourEndsGood()
+		{
+			Play.Scene("IceCracker");
+			for (int s = 1; s <= 5; s++) {
+				Play.Do("click stick" + s);
+				for (int d = 1; d <= 12; d++)
+					if (GameObject.Find("dot" + d) != null && Colour("dot" + d) == Colour("stick" + s))
+						Play.Do("click dot" + d, "wait 1");
+			}
+			Assert.Equal(1, Play.Result);
+		}
+
+		[Fact]
+		public void ThreeDifferentWrongDotsEndBadWhileASecondTapOnOneCostsNothing()
+		{
+			Play.Scene("IceCracker");
+			Play.Do("click stick1");
+			int wrong = 0;
+			for (int d = 1; wrong < 3; d++) {
+				if (Colour("dot" + d) == Colour("stick1"))
+					continue;
+				Play.Do("click dot" + d, "click dot" + d);
+				if (++wrong < 3)
+					Assert.Equal(3 - wrong, Lives());
+				Assert.Equal(wrong < 3 ? -1 : 0, Play.Result);
+			}
+		}
+
+		static int Lives()
+		{
+			int lives = 0;
+			foreach (Transform icon in GameObject.Find("lifes").transform)
+				if (icon.gameObject.activeSelf)
+					lives++;
+			return lives;
+		}
+	}
+}

@@ -1,0 +1,36 @@
+using System.IO;
+using UnityEngine;
+
+namespace Tests
+{
+	// Starts a scene as the host does and plays typed commands through the host's own command reader.
+	public static class Play
+	{
+		public static void Scene(string name, int seed = 1)
+		{
+			Engine.Reset();
+			Host.Scenes.RegisterAll();
+			UnityEngine.Random.InitState(seed);
+			string data = Path.Combine(Path.GetTempPath(), "edu-test-data");
+			if (Directory.Exists(data))
+				Directory.Delete(data, true);
+			Directory.CreateDirectory(data);
+			Engine.PersistentDataPath = data;
+			SelbeRio.Interface.DebugUtils.DebugBuildGameEndState.lastState = -1;
+			Engine.LoadScene(name);
+			for (int i = 0; i < 3; i++)
+				Engine.Step();
+		}
+
+		public static void Do(params string[] commands)
+		{
+			foreach (string command in commands)
+				Host.Program.Run(command);
+		}
+
+		public static int Result
+		{
+			get { return SelbeRio.Interface.DebugUtils.DebugBuildGameEndState.lastState; }
+		}
+	}
+}

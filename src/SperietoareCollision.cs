@@ -14,6 +14,7 @@ public class SperietoareCollision : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
+        SoundManager.reset ();
         sManager = SoundManager.getInstance ();
         goodFXClip = sManager.addSound (goodFX, "SFX");
 	}

@@ -14,8 +14,6 @@ namespace SelbeRio.Sound
 
 		private SoundManager()
 		{
-			this.holder = new GameObject("SoundManager");
-			Object.DontDestroyOnLoad(this.holder);
 			this.addLayers();
 		}
 
@@ -29,9 +27,14 @@ namespace SelbeRio.Sound
 
 		public static SoundManager getInstance()
 		{
-			if(instance == null || instance.holder == null)
+			if(instance == null)
 			{
 				instance = new SoundManager();
+			}
+			if(instance.holder == null)
+			{
+				instance.holder = new GameObject("SoundManager");
+				instance.currentlyPlayingSounds.Clear();
 			}
 			return instance;
 		}
@@ -40,7 +43,6 @@ namespace SelbeRio.Sound
 		{
 			if(instance != null)
 			{
-				instance.StopAll();
 				instance.addLayers();
 			}
 		}

@@ -1,0 +1,29 @@
+using System.Linq;
+using SelbeRio.Visual;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Games
+{
+	public class FaceMatchTests
+	{
+		static string[] Faces(bool right)
+		{
+			GameObject ask = Enumerable.Range(0, 3).Select(i => GameObject.Find("firstFaceUp" + i)).First(f => f != null);
+			return Enumerable.Range(0, 3).Select(i => GameObject.Find("firstFaceDown" + i))
+				.Where(f => (f.GetComponent<ObjectSequence>().CurrentChildIndex == ask.GetComponent<ObjectSequence>().CurrentChildIndex) == right)
+				.Select(f => "click " + f.name).ToArray();
+		}
+
+		[Fact]
+		public void ThreeWrongFacesEndBadAndASecondTapCostsNothing()
+		{
+			Play.Scene("FaceMatch");
+			string[] wrong = Faces(false);
+			Play.Do(wrong[0], wrong[0], wrong[1]);
+			Assert.Single(GameObject.Find("lifeHUD").GetComponentsInChildren<SpriteRenderer>());
+			Play.Do(Faces(true)[0], Faces(false)[0]);
+			Assert.Equal(0, Play.Result);
+		}
+	}
+}

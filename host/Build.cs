@@ -42,6 +42,14 @@ namespace Host
 			return Obj(name, shelf, x, y);
 		}
 
+		public static LifeHUD Lives(float x, float y)
+		{
+			LifeHUD hud = Obj<LifeHUD>("lifes", null, x, y);
+			for (int i = 0; i < 3; i++)
+				Sprite(Obj("life" + (i + 1), hud.gameObject, 0.6f * i, 0f));
+			return hud;
+		}
+
 		public static T Add<T>(GameObject go) where T : Component
 		{
 			return go.AddComponent<T>();

@@ -28,6 +28,11 @@ namespace Tests
 				Host.Program.Run(command);
 		}
 
+		public static int Lives(string hud = "lifes")
+		{
+			return GameObject.Find(hud).GetComponentsInChildren<SpriteRenderer>().Length;
+		}
+
 		public static int Result
 		{
 			get { return SelbeRio.Interface.DebugUtils.DebugBuildGameEndState.lastState; }

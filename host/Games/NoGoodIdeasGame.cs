@@ -31,9 +31,7 @@ namespace Host
 			game.goodFX = Build.Clip("good");
 			game.badFX = Build.Clip("bad");
 			game.effect = Build.Prefab("effect");
-			game.lifeHUD = Build.Obj<LifeHUD>("lifes", null, -7f, 4.5f);
-			for (int i = 0; i < 3; i++)
-				Build.Sprite(Build.Obj("life" + (i + 1), game.lifeHUD.gameObject, 0.6f * i, 0f));
+			game.lifeHUD = Build.Lives(-7f, 4.5f);
 		}
 	}
 }

@@ -51,9 +51,7 @@ namespace Host
 				game.hangok[i] = Build.Clip("picture" + i, 1f);
 			for (int i = 0; i < 10; i++)
 				game.letterHangok[i] = Build.Clip("letter" + (i + 1), 0.6f);
-			game.lifeHUD = Build.Obj<LifeHUD>("lifes", null, -7f, 4.5f);
-			for (int i = 0; i < 3; i++)
-				Build.Sprite(Build.Obj("life" + (i + 1), game.lifeHUD.gameObject, 0.6f * i, 0f));
+			game.lifeHUD = Build.Lives(-7f, 4.5f);
 		}
 	}
 }

@@ -35,9 +35,7 @@ namespace Host
 			frame.isTrigger = true;
 			game.bg = Build.Clip("bg", 30f);
 			game.badFX = Build.Clip("bad");
-			game.lifeHUD = Build.Obj<LifeHUD>("lifes", null, -7f, 4.5f);
-			for (int i = 0; i < 3; i++)
-				Build.Sprite(Build.Obj("life" + (i + 1), game.lifeHUD.gameObject, 0.6f * i, 0f));
+			game.lifeHUD = Build.Lives(-7f, 4.5f);
 		}
 	}
 }

@@ -44,9 +44,7 @@ namespace Host
 			WizzardIceLevelManager game = Build.Obj<WizzardIceLevelManager>("SCRIPT");
 			game.bg = Build.Clip("bg", 30f);
 			game.restartButton = Build.SpriteBox("restart", null, 8f, 4.5f, 1f, 1f);
-			LifeHUD lives = Build.Obj<LifeHUD>("lifes", null, -8f, 4.5f);
-			for (int i = 0; i < 3; i++)
-				Build.Sprite(Build.Obj("life" + (i + 1), lives.gameObject, 0.6f * i, 0f));
+			LifeHUD lives = Build.Lives(-8f, 4.5f);
 			game.levels = new[] {
 				Level("level1", lives, true, 5f, 2f, 0f, 0f, -1f, -1f, 1f, 6f),
 				Level("level2", lives, false, 5f, -3f, -6f, 3f, 0f, 0f, 6f, 1f),

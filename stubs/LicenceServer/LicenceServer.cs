@@ -29,7 +29,7 @@ namespace Stubs.Licence
 				listener = new HttpListener();
 				listener.Prefixes.Add(baseUrl + "/");
 				listener.Start();
-				Serve(listener);
+				System.Threading.ThreadPool.QueueUserWorkItem(Serve, listener, false);
 				return baseUrl;
 			}
 		}

@@ -18,11 +18,6 @@ namespace Tests.Games
 			return Enumerable.Range(0, 28).Select(k => GameObject.Find("dress" + k)).Where(b => Mathf.Abs(b.transform.position.y) < 4.5f).ToList();
 		}
 
-		static int Lives()
-		{
-			return GameObject.Find("lifeHUD").GetComponentsInChildren<SpriteRenderer>().Length;
-		}
-
 		[Fact]
 		public void FourteenRightDressesEndGood()
 		{
@@ -50,11 +45,11 @@ namespace Tests.Games
 			Play.Do("wait 3");
 			List<GameObject> visible = Visible();
 			Play.Do("click " + visible[0].name);
-			uint wrong = Lives() == 3 ? 1 - Frame(visible[0]) % 2 : Frame(visible[0]) % 2;
+			uint wrong = Play.Lives("lifeHUD") == 3 ? 1 - Frame(visible[0]) % 2 : Frame(visible[0]) % 2;
 			List<GameObject> bad = visible.Skip(1).Where(b => Frame(b) % 2 == wrong).ToList();
-			int lives = Lives();
+			int lives = Play.Lives("lifeHUD");
 			Play.Do("click " + bad[0].name, "click " + bad[0].name);
-			Assert.Equal(lives - 1, Lives());
+			Assert.Equal(lives - 1, Play.Lives("lifeHUD"));
 			Play.Do("click " + bad[1].name, "click " + bad[2].name);
 			Assert.Equal(0, Play.Result);
 		}

@@ -16,15 +16,6 @@ namespace Tests.Games
 			return null;
 		}
 
-		static int Lives()
-		{
-			int lives = 0;
-			foreach (Transform life in GameObject.Find("lifes").transform)
-				if (life.gameObject.activeSelf)
-					lives++;
-			return lives;
-		}
-
 		[Fact]
 		public void CatchingTwentyGoodFishEndsGood()
 		{
@@ -52,7 +43,7 @@ namespace Tests.Games
 				picked.Add(bad);
 				Play.Do("click " + bad, "click " + bad);
 				if (picked.Count < 3)
-					Assert.Equal(3 - picked.Count, Lives());
+					Assert.Equal(3 - picked.Count, Play.Lives());
 				Assert.Equal(picked.Count < 3 ? -1 : 0, Play.Result);
 			}
 		}

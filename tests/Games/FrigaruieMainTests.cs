@@ -36,18 +36,9 @@ namespace Tests.Games
 				Turn(i);
 				Turn(i);
 				if (i < 2)
-					Assert.Equal(2 - i, Lives());
+					Assert.Equal(2 - i, Play.Lives());
 				Assert.Equal(i < 2 ? -1 : 0, Play.Result);
 			}
-		}
-
-		static int Lives()
-		{
-			int lives = 0;
-			foreach (Transform life in GameObject.Find("lifes").transform)
-				if (life.gameObject.activeSelf)
-					lives++;
-			return lives;
 		}
 	}
 }

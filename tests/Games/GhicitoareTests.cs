@@ -23,22 +23,13 @@ namespace Tests.Games
 			return null;
 		}
 
-		static int Lives()
-		{
-			int lives = 0;
-			foreach (Transform life in GameObject.Find("lifes").transform)
-				if (life.gameObject.activeSelf)
-					lives++;
-			return lives;
-		}
-
 		[Fact]
 		public void PickingThePictureOfTheSpokenWordFiveTimesEndsGood()
 		{
 			Play.Scene("Ghicitoare");
 			string word = Word(), wrong = Picture(word, false);
 			Play.Do("wait 1.5", "click " + wrong, "wait 1.5", "click " + wrong);
-			Assert.Equal(2, Lives());
+			Assert.Equal(2, Play.Lives());
 			for (int round = 0; round < 5; round++) {
 				Play.Do("click " + Picture(word, true), "wait 2.3");
 				word = Word();

@@ -35,18 +35,9 @@ namespace Tests.Games
 					continue;
 				Play.Do("click dot" + d, "click dot" + d);
 				if (++wrong < 3)
-					Assert.Equal(3 - wrong, Lives());
+					Assert.Equal(3 - wrong, Play.Lives());
 				Assert.Equal(wrong < 3 ? -1 : 0, Play.Result);
 			}
-		}
-
-		static int Lives()
-		{
-			int lives = 0;
-			foreach (Transform icon in GameObject.Find("lifes").transform)
-				if (icon.gameObject.activeSelf)
-					lives++;
-			return lives;
 		}
 	}
 }

@@ -38,10 +38,7 @@ namespace RenderHeads.Media.AVProVideo
 		public void Pause() { playing = false; }
 		public void Stop() { playing = false; }
 		public bool IsPlaying() { return playing; }
-		public bool IsPaused() { return open && !playing && !finished; }
-		public bool IsFinished() { return finished; }
 		public void SetVolume(float volume) { this.volume = volume; }
-		public float GetVolume() { return volume; }
 		public float GetDurationMs() { return durationMs; }
 		public float GetCurrentTimeMs() { return timeMs; }
 

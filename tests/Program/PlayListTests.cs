@@ -1,5 +1,6 @@
 using SelbeRio.Interface;
 using SelbeRio.Interface.InterfacePlayList;
+using SelbeRio.Sound;
 using UnityEngine;
 using Xunit;
 
@@ -60,13 +61,16 @@ namespace Tests.Program
 		[Fact]
 		public void TheDifficultySetsTheLevelAndAGamesEndReturnsToTheChapterWithTheNextLessonSelected()
 		{
-			ActionList.currentChapterIndex = 0;
-			ActionList.currentChapter.currentIndex = 2;
+			MenuTests.Forget();
 			DificultyLevel.SelectedDifficulty = 0;
-			Play.Scene("Dificulty");
+			Play.Scene("Interface");
+			Play.Do("click settings", "set sfxVolume 0.3", "click apply", "wait 0.2");
+			Play.Do("click cap1", "wait 0.5", "click 2", "click play", "wait 0.5", "click continue", "wait 0.5");
+			At(2, "Dificulty");
 			Play.Do("click mare", "wait 0.5");
 			Assert.Equal(1, DificultyLevel.SelectedDifficulty);
 			At(3, "cap1game1");
+			Assert.Equal(0.3f, SoundManager.getInstance().getLayerByName(SoundLayer.SFX).Volume);
 			Object.FindObjectOfType<MainGameScript>().die(MainGameScript.STATUS.GOOD);
 			Play.Do("wait 0.5");
 			At(5, "Capitol");

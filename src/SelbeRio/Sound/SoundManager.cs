@@ -19,10 +19,17 @@ namespace SelbeRio.Sound
 
 		private void addLayers()
 		{
+			List<SoundLayer> old = this.layers;
 			this.layers = new List<SoundLayer>();
-			this.layers.Add(new SoundLayer(SoundLayer.BACKGROUND));
-			this.layers.Add(new SoundLayer(SoundLayer.SFX));
-			this.layers.Add(new SoundLayer(SoundLayer.VOICE));
+			foreach(string name in new string[] { SoundLayer.BACKGROUND, SoundLayer.SFX, SoundLayer.VOICE })
+			{
+				SoundLayer layer = new SoundLayer(name);
+				if(old != null)
+				{
+					layer.Volume = old.Find(o => o.Name == name).Volume;
+				}
+				this.layers.Add(layer);
+			}
 		}
 
 		public static SoundManager getInstance()

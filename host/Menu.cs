@@ -50,8 +50,10 @@ namespace Host
 
 			main.buyBox = Build.Off(Build.UI("BuyBox"));
 			Build.Add<Image>(main.buyBox);
-			Build.Text("message", main.buyBox, "Full version required");
-			main.buyBoxCloseButton = Build.Button("buyBoxClose", main.buyBox, 0f, -1.5f, "Close");
+			main.buyBoxMessage = Build.Text("message", main.buyBox, "Full version required");
+			main.keyField = Build.Add<InputField>(Build.UI("keyField", main.buyBox, 0f, -0.5f));
+			main.activateButton = Build.Button("activate", main.buyBox, -1.5f, -1.5f, "Activate");
+			main.buyBoxCloseButton = Build.Button("buyBoxClose", main.buyBox, 1.5f, -1.5f, "Close");
 		}
 
 		[Scene(Navigator.CAPITOL_SCENE)]

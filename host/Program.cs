@@ -35,18 +35,8 @@ namespace Host
 				return 2;
 			}
 
-			Engine.Reset();
-			Scenes.RegisterAll();
-			UnityEngine.Random.InitState(seed);
-			Directory.CreateDirectory(data);
-			Engine.PersistentDataPath = data;
-			SelbeRio.Interface.DRM.Activator.activationUrl = Stubs.Licence.LicenceServer.Start() + "/scripts/android/activate.php";
-			if (!Engine.HasScene(scene)) {
-				Console.WriteLine("error: no scene " + scene);
+			if (!Start(scene, seed, data))
 				return 2;
-			}
-			Engine.LoadScene(scene);
-			Frames(3);
 
 			string line;
 			while ((line = Console.ReadLine()) != null) {
@@ -63,6 +53,24 @@ namespace Host
 				}
 			}
 			return 0;
+		}
+
+		// The engine's start: a fresh world with every scene registered, the seed, the data folder and the licence server.
+		public static bool Start(string scene, int seed, string data)
+		{
+			Engine.Reset();
+			Scenes.RegisterAll();
+			UnityEngine.Random.InitState(seed);
+			Directory.CreateDirectory(data);
+			Engine.PersistentDataPath = data;
+			SelbeRio.Interface.DRM.Activator.activationUrl = Stubs.Licence.LicenceServer.Start();
+			if (!Engine.HasScene(scene)) {
+				Console.WriteLine("error: no scene " + scene);
+				return false;
+			}
+			Engine.LoadScene(scene);
+			Frames(3);
+			return true;
 		}
 
 		static void Frames(int n)
@@ -120,31 +128,36 @@ namespace Host
 				Frames(1);
 				return;
 			case "key":
-				KeyCode key;
-				if (!Enum.TryParse(arg, true, out key)) {
-					Console.WriteLine("error: no key " + arg);
-					return;
+				List<KeyCode> keys = new List<KeyCode>();
+				foreach (string name in arg.Split('+')) {
+					KeyCode key;
+					if (!Enum.TryParse(name, true, out key)) {
+						Console.WriteLine("error: no key " + name);
+						return;
+					}
+					keys.Add(key);
 				}
-				Input.SetKey(key, true);
+				keys.ForEach(key => Input.SetKey(key, true));
 				Frames(1);
-				Input.SetKey(key, false);
+				keys.ForEach(key => Input.SetKey(key, false));
 				Frames(1);
 				return;
 			case "set":
-				int cut = arg.LastIndexOf(' ');
-				float value;
-				if (cut < 0 || !float.TryParse(arg.Substring(cut + 1), NumberStyles.Float, Inv, out value)) {
-					Console.WriteLine("error: set NAME VALUE");
+				int cut = arg.IndexOf(' ');
+				if ((target = Find(cut < 0 ? arg : arg.Substring(0, cut))) == null)
 					return;
-				}
-				if ((target = Find(arg.Substring(0, cut))) == null)
-					return;
+				string text = cut < 0 ? string.Empty : arg.Substring(cut + 1).Trim();
+				InputField field = target.GetComponent<InputField>();
 				Slider slider = target.GetComponent<Slider>();
-				if (slider == null) {
-					Console.WriteLine("error: no slider on " + target.name);
+				float value;
+				if (field != null) {
+					field.text = text;
+				} else if (slider != null && float.TryParse(text, NumberStyles.Float, Inv, out value)) {
+					slider.value = value;
+				} else {
+					Console.WriteLine("error: set SLIDER NUMBER or set FIELD TEXT");
 					return;
 				}
-				slider.value = value;
 				Frames(1);
 				return;
 			case "wait":
@@ -235,6 +248,9 @@ namespace Host
 			Slider slider = go.GetComponent<Slider>();
 			if (slider != null)
 				line.Append(" value=").Append(F(slider.value));
+			InputField field = go.GetComponent<InputField>();
+			if (field != null)
+				line.Append(" text=\"").Append(field.text).Append('"');
 			foreach (Component component in go.GetComponents<Component>()) {
 				Behaviour behaviour = component as Behaviour;
 				if (behaviour != null && behaviour.enabled && component.GetType().Name.StartsWith("_2dxFX_"))

@@ -1,5 +1,6 @@
 using System.IO;
 using UnityEngine;
+using Xunit;
 
 namespace Tests
 {
@@ -8,18 +9,11 @@ namespace Tests
 	{
 		public static void Scene(string name, int seed = 1)
 		{
-			Engine.Reset();
-			Host.Scenes.RegisterAll();
-			UnityEngine.Random.InitState(seed);
 			string data = Path.Combine(Path.GetTempPath(), "edu-test-data");
 			if (Directory.Exists(data))
 				Directory.Delete(data, true);
-			Directory.CreateDirectory(data);
-			Engine.PersistentDataPath = data;
 			SelbeRio.Interface.DebugUtils.DebugBuildGameEndState.lastState = -1;
-			Engine.LoadScene(name);
-			for (int i = 0; i < 3; i++)
-				Engine.Step();
+			Assert.True(Host.Program.Start(name, seed, data));
 		}
 
 		public static void Do(params string[] commands)

@@ -8,45 +8,31 @@ namespace Stubs.Licence
 {
 	public static class LicenceServer
 	{
-		private const string ActivationPath = "/scripts/android/activate.php";
 		private const string NotActivated = "{\"error\":false,\"activated\":false,\"metadata\":\"\"}";
 
-		private static HttpListener listener;
-		private static string baseUrl;
+		private static string activationUrl;
 
-		public static string Start(int port = 0)
+		// Starts the server once, on a free port of 127.0.0.1, and hands back its activation address.
+		public static string Start()
 		{
 			lock (typeof(LicenceServer)) {
-				if (listener != null)
-					return baseUrl;
-				if (port == 0) {
-					TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-					probe.Start();
-					port = ((IPEndPoint)probe.LocalEndpoint).Port;
-					probe.Stop();
-				}
-				baseUrl = "http://127.0.0.1:" + port;
-				listener = new HttpListener();
-				listener.Prefixes.Add(baseUrl + "/");
+				if (activationUrl != null)
+					return activationUrl;
+				TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+				probe.Start();
+				string baseUrl = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
+				probe.Stop();
+				HttpListener listener = new HttpListener();
+				listener.Prefixes.Add(baseUrl);
 				listener.Start();
 				System.Threading.ThreadPool.QueueUserWorkItem(Serve, listener, false);
-				return baseUrl;
-			}
-		}
-
-		public static void Stop()
-		{
-			lock (typeof(LicenceServer)) {
-				if (listener == null)
-					return;
-				listener.Close();
-				listener = null;
-				baseUrl = null;
+				return activationUrl = baseUrl + "scripts/android/activate.php";
 			}
 		}
 
 		private static async void Serve(HttpListener server)
 		{
+			byte[] body = Encoding.UTF8.GetBytes(NotActivated);
 			while (server.IsListening) {
 				HttpListenerContext context;
 				try {
@@ -55,15 +41,8 @@ namespace Stubs.Licence
 					return;
 				}
 				HttpListenerResponse response = context.Response;
-				byte[] body;
-				if (context.Request.Url.AbsolutePath == ActivationPath) {
-					response.ContentType = "application/json";
-					body = Encoding.UTF8.GetBytes(NotActivated);
-				} else {
-					response.StatusCode = 404;
-					body = new byte[0];
-				}
 				try {
+					response.ContentType = "application/json";
 					response.ContentLength64 = body.Length;
 					response.OutputStream.Write(body, 0, body.Length);
 					response.Close();

@@ -1,4 +1,4 @@
-// Stand-in for the engine's UnityEngine.UI (Graphic, Image, Text, Selectable, Button, Slider); not the engine's code.
+// Stand-in for the engine's UnityEngine.UI (Graphic, Image, Text, Selectable, Button, Slider, InputField); not the engine's code.
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
@@ -42,6 +42,13 @@ namespace UnityEngine.UI
 			get { return m_OnClick ?? (m_OnClick = new ButtonClickedEvent()); }
 			set { m_OnClick = value; }
 		}
+	}
+
+	public class InputField : Selectable
+	{
+		[SerializeField] private string m_Text = string.Empty;
+
+		public string text { get { return m_Text; } set { m_Text = value; } }
 	}
 
 	public class Slider : Selectable

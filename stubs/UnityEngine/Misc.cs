@@ -130,12 +130,13 @@ namespace UnityEngine
 		}
 	}
 
-	public class WWW : CustomYieldInstruction
+	// The request is real, but it completes before the constructor returns, so a run does not hang on the wall clock.
+	public class WWW
 	{
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
 		readonly Task<(byte[] data, string error)> task;
 
-		public WWW(string url) { task = Fetch(url); }
+		public WWW(string url) { task = Fetch(url); task.Wait(); }
 
 		static async Task<(byte[], string)> Fetch(string url)
 		{
@@ -151,7 +152,6 @@ namespace UnityEngine
 		}
 
 		public bool isDone { get { return task.IsCompleted; } }
-		public override bool keepWaiting { get { return !isDone; } }
 		public string error { get { return isDone ? task.Result.error : null; } }
 		public string text { get { return isDone ? Encoding.UTF8.GetString(task.Result.data) : ""; } }
 		public static string EscapeURL(string s) { return Uri.EscapeDataString(s ?? "").Replace("%20", "+"); }

@@ -4,6 +4,7 @@ using SelbeRio.Interface.Data;
 using SelbeRio.Interface.InterfacePlayList;
 using SelbeRio.Sound;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Tests.Program
@@ -52,6 +53,22 @@ namespace Tests.Program
 			Assert.Null(GameObject.Find("cap2"));
 			Assert.Equal(GameObject.Find("1").transform.position, GameObject.Find("Indicator").transform.position);
 			Assert.NotNull(GameObject.Find("lessonMark"));
+		}
+
+		[Fact]
+		public void AKeyTypedInTheBuyBoxIsRefusedByTheLicenceServerAndUnlocksNothing()
+		{
+			foreach (string key in new[] { "set keyField ABCD-1234", "set keyField" }) {
+				Forget();
+				Play.Scene("Interface");
+				Play.Do("click cap2", key, "click activate", "wait 1");
+				Assert.Equal("DEMO", GameObject.Find("message").GetComponent<Text>().text);
+				Assert.False(SaveDataManager.getInstance().UsedKeyToActivate);
+				Play.Do("click buyBoxClose", "click cap2", "wait 0.5");
+				Assert.NotNull(GameObject.Find("BuyBox"));
+				Assert.Equal("Interface", Engine.ActiveScene);
+				Assert.True(GameObject.Find("cap2").GetComponent<_2dxFX_GrayScale>().enabled);
+			}
 		}
 
 		[Fact]

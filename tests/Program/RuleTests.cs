@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text.Json;
-using System.Threading;
 using SelbeRio.Interface;
 using SelbeRio.Interface.CapitolInterface;
 using SelbeRio.Interface.Data;
@@ -11,7 +10,6 @@ using SelbeRio.Interface.InterfacePlayList;
 using SelbeRio.Interface.Navigation;
 using UnityEngine;
 using Xunit;
-using Activator = SelbeRio.Interface.DRM.Activator;
 
 namespace Tests.Program
 {
@@ -109,20 +107,8 @@ namespace Tests.Program
 		}
 
 		[Fact]
-		public void AKeyActivationEndsInDemoAndTheStoreAnswersUnsupportedAndUnpaid()
+		public void TheStoreAnswersUnsupportedAndUnpaid()
 		{
-			Play.Scene("Interface");
-			Activator.activationUrl = Stubs.Licence.LicenceServer.Start() + "/scripts/android/activate.php";
-			Activator activator = new Activator(UnityEngine.Object.FindObjectOfType<MainInterface>());
-			Activator.Status? status = null;
-			activator.ActivationStatusChanged += (s, a, r) => status = s;
-			activator.Activate("ABCD-EFGH-1234");
-			for (int i = 0; i < 500 && status == null; i++) {
-				Engine.Step();
-				Thread.Sleep(10);
-			}
-			Assert.Equal(Activator.Status.DEMO, status);
-
 			AndroidDRM drm = new AndroidDRM();
 			bool? supported = null, purchased = null;
 			drm.SuportStatusUpdated += s => supported = s;

@@ -18,8 +18,12 @@ namespace SelbeRio.Interface {
         public Button settingsButton;
         public GameObject buyBox;
         public Button buyBoxCloseButton;
+        public Text buyBoxMessage;
+        public InputField keyField;
+        public Button activateButton;
 
         private DRMBackEnd drm;
+        private Activator activator;
 
         void Awake() {
             FullscreenPlayer.isDebug = false;
@@ -41,6 +45,21 @@ namespace SelbeRio.Interface {
             settingsButton.onClick.AddListener(settingsCanvas.Activate);
             settingsCanvas.Closed += settingsClosed;
             buyBoxCloseButton.onClick.AddListener(closeBuyBox);
+
+            activator = new Activator(this);
+            activator.ActivationStatusChanged += activationStatusChanged;
+            activateButton.onClick.AddListener(() => activator.Activate(keyField.text));
+        }
+
+        private void activationStatusChanged(Activator.Status status, Activator sender, Activator.ActivationRequest request) {
+            if (status == Activator.Status.ACTIVATED) {
+                SettingsFactory.Settings.UsedKeyToActivate = true;
+                SettingsFactory.Settings.OwnsFullVersion = true;
+                ownsGame = true;
+                closeBuyBox();
+            } else {
+                buyBoxMessage.text = status.ToString();
+            }
         }
 
         private void supportStatusUpdated(bool supported) {

@@ -68,6 +68,7 @@ namespace UnityEngine
 	{
 		public static Object Load(string path)
 		{
+			path = path.Replace('\\', '/'); // the directory separator of the engine's desktop platform
 			string dir = Path.GetDirectoryName(Path.Combine(Engine.ResourcesPath, path));
 			string file = Path.GetFileName(path);
 			if (!Directory.Exists(dir)) return null;

@@ -2,6 +2,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using SelbeRio.Common;
+using SelbeRio.Visual;
 
 namespace Host
 {
@@ -42,12 +43,33 @@ namespace Host
 			return Obj(name, shelf, x, y);
 		}
 
-		public static LifeHUD Lives(float x, float y)
+		public static LifeHUD Lives(float x, float y, int count = 3, GameObject parent = null, int order = 0)
 		{
-			LifeHUD hud = Obj<LifeHUD>("lifes", null, x, y);
-			for (int i = 0; i < 3; i++)
-				Sprite(Obj("life" + (i + 1), hud.gameObject, 0.6f * i, 0f));
+			LifeHUD hud = Obj<LifeHUD>("lifes", parent, x, y);
+			for (int i = 0; i < count; i++)
+				Sprite(Obj("life" + (i + 1), hud.gameObject, 0.6f * i, 0f), order);
 			return hud;
+		}
+
+		// An ObjectSequence on go whose frames are sprite children with these names; effect, where given, dresses each frame.
+		public static GameObject Frames(GameObject go, string[] frames, int order = 0, System.Action<GameObject> effect = null)
+		{
+			foreach (string frame in frames) {
+				GameObject child = Obj(frame, go);
+				Sprite(child, order);
+				if (effect != null)
+					effect(child);
+			}
+			go.AddComponent<ObjectSequence>();
+			return go;
+		}
+
+		public static string[] Names(string prefix, int first, int count)
+		{
+			string[] names = new string[count];
+			for (int i = 0; i < count; i++)
+				names[i] = prefix + (first + i);
+			return names;
 		}
 
 		public static T Add<T>(GameObject go) where T : Component

@@ -22,9 +22,19 @@ namespace Tests
 				Host.Program.Run(command);
 		}
 
-		public static int Lives(string hud = "lifes")
+		public static uint Frame(GameObject go)
 		{
-			return GameObject.Find(hud).GetComponentsInChildren<SpriteRenderer>().Length;
+			return go.GetComponent<SelbeRio.Visual.ObjectSequence>().CurrentChildIndex;
+		}
+
+		public static uint Frame(string name)
+		{
+			return Frame(GameObject.Find(name));
+		}
+
+		public static int Lives()
+		{
+			return GameObject.Find("lifes").GetComponentsInChildren<SpriteRenderer>().Length;
 		}
 
 		public static int Result

@@ -18,10 +18,8 @@ namespace Host
 
 			GameObject bubble = Host.Build.Prefab("bubble");
 			Host.Build.Add<Bubble>(bubble);
-			Host.Build.Add<ObjectSequence>(bubble);
+			Host.Build.Frames(bubble, Host.Build.Names("level", 0, 5));
 			Host.Build.Circle(bubble, 0.6f);
-			for (int i = 0; i < 5; i++)
-				Host.Build.Sprite(Host.Build.Obj("level" + i, bubble));
 			game.bubblePrefab = bubble;
 			game.ZappPrefab = Host.Build.Prefab("zapp");
 			game.sparkleGoodWheelPrefab = Host.Build.Prefab("sparkle");
@@ -29,9 +27,7 @@ namespace Host
 			game.wheels = new ObjectSequence[6];
 			for (int i = 0; i < 6; i++) {
 				GameObject wheel = Host.Build.Off(Host.Build.Obj("wheel" + i, null, 6.77f, 4.48f - 1.806f * i));
-				for (int k = 0; k < 6; k++)
-					Host.Build.Sprite(Host.Build.Obj("wheelFrame" + k, wheel));
-				game.wheels[i] = wheel.AddComponent<ObjectSequence>();
+				game.wheels[i] = Host.Build.Frames(wheel, Host.Build.Names("wheelFrame", 0, 6)).GetComponent<ObjectSequence>();
 			}
 		}
 	}

@@ -1,6 +1,5 @@
 // Scene of the knight-dressing game: a scrolling grid of 28 dress buttons, the big knight, the rival's small figures, a clock.
 using UnityEngine;
-using SelbeRio.Visual;
 
 namespace Host
 {
@@ -19,13 +18,7 @@ namespace Host
 
 			for (int i = 0; i < 28; i++) {
 				GameObject button = Host.Build.SpriteBox("dress" + i, null, 0.5f + 2f * (i % 4), 2.5f - 2.98f * (i / 4), 1.8f, 2.6f);
-				for (int k = 0; k < 28; k++) {
-					GameObject frame = Host.Build.Obj("frame" + k, button);
-					Host.Build.Sprite(frame);
-					Host.Build.Add<_2dxFX_Blur>(frame);
-				}
-				button.AddComponent<ObjectSequence>();
-				game.dressButtons[i] = button;
+				game.dressButtons[i] = Host.Build.Frames(button, Host.Build.Names("frame", 0, 28), 0, frame => Host.Build.Add<_2dxFX_Blur>(frame));
 				game.bigCavalerDress[i] = Host.Build.Obj("bigDress" + i, null, -5f, 0f);
 				Host.Build.Sprite(game.bigCavalerDress[i], 1);
 			}
@@ -44,9 +37,7 @@ namespace Host
 			Host.Build.Sprite(game.clock);
 			game.sparklePosition = Host.Build.Obj("sparklePosition", null, -5f, 0f);
 
-			game.lifeHUD = Host.Build.Obj<LifeHUD>("lifeHUD", null, 6f, 4.5f);
-			for (int i = 0; i < 3; i++)
-				Host.Build.Sprite(Host.Build.Obj("life" + i, game.lifeHUD.gameObject, 0.7f * i));
+			game.lifeHUD = Host.Build.Lives(6f, 4.5f);
 		}
 	}
 }

@@ -31,9 +31,7 @@ namespace Host
 			cam.transform.localPosition = new Vector3(0f, 2.47f, 0f);
 			game.bar = Host.Build.Obj<ScalingBar>("bar", cam.gameObject, -8.5f, -4f);
 			Host.Build.Sprite(game.bar.gameObject, 3);
-			game.lifeHUD = Host.Build.Obj<LifeHUD>("lifeHUD", cam.gameObject, 5f, 4.5f);
-			for (int i = 0; i < 5; i++)
-				Host.Build.Sprite(Host.Build.Obj("life" + i, game.lifeHUD.gameObject, 0.7f * i), 3);
+			game.lifeHUD = Host.Build.Lives(5f, 4.5f, 5, cam.gameObject, 3);
 
 			game.bird0 = Bird("bird0", 10.5f, 6f);
 			game.bird1 = Bird("bird1", -10.5f, 9f);

@@ -31,7 +31,7 @@ namespace Host
 			game.arrow = FaceMatchNewScene.Sprite("arrow", null, slots[0], 3.65f);
 			game.leftArrow = Host.Build.SpriteBox("leftArrow", null, -8.8f, -4f, 0.8f, 1.5f);
 			game.rightArrow = Host.Build.SpriteBox("rightArrow", null, 8.8f, -4f, 0.8f, 1.5f);
-			game.lifeHUD = FaceMatchNewScene.Lives();
+			game.lifeHUD = Host.Build.Lives(-8.5f, -1.5f);
 		}
 	}
 }

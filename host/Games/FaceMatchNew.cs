@@ -9,7 +9,7 @@ namespace Host
 	{
 		internal static readonly string[] Families = { "red", "brown", "yellow" };
 		internal static readonly string[] Members = Families.SelectMany(f => Enumerable.Range(0, 9).Select(k => f + k)).ToArray();
-		internal static readonly string[] Digits = Enumerable.Range(0, 10).Select(k => "n" + k).ToArray();
+		internal static readonly string[] Digits = Host.Build.Names("n", 0, 10);
 
 		internal static GameObject Seq(string name, GameObject parent, float x, float y, string[] frames, float w = 0f, float h = 0f, bool negative = false)
 		{
@@ -18,13 +18,7 @@ namespace Host
 
 		internal static GameObject Seq(GameObject go, string[] frames, float w, float h, bool negative)
 		{
-			foreach (string frame in frames) {
-				GameObject child = Host.Build.Obj(frame, go);
-				Host.Build.Sprite(child, 1);
-				if (negative)
-					Host.Build.Add<_2dxFX_Negative>(child);
-			}
-			go.AddComponent<ObjectSequence>();
+			Host.Build.Frames(go, frames, 1, frame => { if (negative) Host.Build.Add<_2dxFX_Negative>(frame); });
 			if (w > 0f)
 				Host.Build.Box(go, w, h);
 			return go;
@@ -55,14 +49,6 @@ namespace Host
 			}
 		}
 
-		internal static LifeHUD Lives()
-		{
-			LifeHUD hud = Host.Build.Obj<LifeHUD>("lifeHUD", null, -8.5f, -1.5f);
-			for (int i = 0; i < 3; i++)
-				Sprite("life" + i, hud.gameObject, 0f, 0.7f * i);
-			return hud;
-		}
-
 		[Scene("FaceMatchNew")]
 		static void Build()
 		{
@@ -90,7 +76,7 @@ namespace Host
 			game.leftArrow = Host.Build.SpriteBox("leftArrow", null, -8.8f, -4f, 0.8f, 1.5f);
 			game.rightArrow = Host.Build.SpriteBox("rightArrow", null, 8.8f, -4f, 0.8f, 1.5f);
 			game.facesDownLvl2 = Seq(Host.Build.Prefab("face"), Members, 3.5f, 2.5f, true);
-			game.lifeHUD = Lives();
+			game.lifeHUD = Host.Build.Lives(-8.5f, -1.5f);
 		}
 	}
 }

@@ -1,6 +1,5 @@
 // Scene of FaraonDecor: five side buttons, each sliding out a panel of five small pieces; five big pieces on the pharaoh; an ok button.
 using UnityEngine;
-using SelbeRio.Visual;
 
 namespace Host
 {
@@ -22,10 +21,7 @@ namespace Host
 				small[j] = new GameObject[5];
 				for (int i = 0; i < 5; i++)
 					small[j][i] = Build.SpriteBox(Parts[j] + "Small" + (i + 1), null, -13.8f + 0.8f * j, 3f - 1.5f * i, 0.7f, 1.2f);
-				big[j] = Build.Off(Build.Obj(Parts[j] + "Big", null, 3f, 2f - j));
-				Build.Add<ObjectSequence>(big[j]);
-				for (int f = 0; f < 5; f++)
-					Build.Sprite(Build.Obj("f" + f, big[j]));
+				big[j] = Build.Frames(Build.Off(Build.Obj(Parts[j] + "Big", null, 3f, 2f - j)), Build.Names("f", 0, 5));
 			}
 			game.eyeSmall = small[0]; game.hairSmall = small[1]; game.lantSmall = small[2]; game.hatSmall = small[3]; game.beardSmall = small[4];
 			game.eyeBig = big[0]; game.hairBig = big[1]; game.lantBig = big[2]; game.hatBig = big[3]; game.beardBig = big[4];

@@ -1,6 +1,5 @@
 // Scene of Fishing: a rod on a pivot, a fish prefab (four colour frames, each with 32 symbol frames: 0-11 good), a bucket of five fish, lives.
 using UnityEngine;
-using SelbeRio.Visual;
 
 namespace Host
 {
@@ -18,16 +17,8 @@ namespace Host
 			for (int i = 0; i < 5; i++)
 				Build.Sprite(game.fishBucket[i] = Build.Off(Build.Obj("bucketFish" + (i + 1), bucket, 0.4f * i, 0f)));
 			game.fish = Build.Prefab("fish");
-			Build.Add<ObjectSequence>(game.fish);
+			Build.Frames(game.fish, Build.Names("colour", 0, 4), 0, colour => Build.Frames(Build.Obj("symbols", colour), Build.Names("sym", 0, 32), 1));
 			Build.Box(game.fish, 1.6f, 0.8f);
-			for (int c = 0; c < 4; c++) {
-				GameObject colour = Build.Obj("colour" + c, game.fish);
-				Build.Sprite(colour);
-				GameObject symbols = Build.Obj("symbols", colour);
-				Build.Add<ObjectSequence>(symbols);
-				for (int s = 0; s < 32; s++)
-					Build.Sprite(Build.Obj("sym" + s, symbols), 1);
-			}
 			game.effect = Build.Prefab("effect");
 			game.bg = Build.Clip("bg", 30f);
 			game.goodFX = Build.Clip("good");

@@ -1,6 +1,5 @@
 // Scene of Ghicitoare: four pictures of 14 frames each, a replay button, the nano character's animator, a white overlay, 14 word clips, lives.
 using UnityEngine;
-using SelbeRio.Visual;
 
 namespace Host
 {
@@ -12,10 +11,7 @@ namespace Host
 			Build.Camera();
 			Ghicitoare game = Build.Obj<Ghicitoare>("SCRIPT");
 			for (int i = 0; i < 4; i++) {
-				game.pictures[i] = Build.SpriteBox("picture" + (i + 1), null, -4.5f + 3f * i, -1.5f, 2.6f, 2.6f);
-				Build.Add<ObjectSequence>(game.pictures[i]);
-				for (int f = 0; f < 14; f++)
-					Build.Sprite(Build.Obj("word" + f, game.pictures[i]), 1);
+				game.pictures[i] = Build.Frames(Build.SpriteBox("picture" + (i + 1), null, -4.5f + 3f * i, -1.5f, 2.6f, 2.6f), Build.Names("word", 0, 14), 1);
 			}
 			game.reloadSound = Build.SpriteBox("reloadSound", null, 7f, 3.5f, 1f, 1f);
 			GameObject nano = Build.Obj("nano", null, -6.5f, 2.5f);

@@ -1,6 +1,5 @@
 // Scene of IceCracker: five coloured sticks, five sets of twelve coloured dots on the ice (the game shows one), a crack prefab, lives.
 using UnityEngine;
-using SelbeRio.Visual;
 
 namespace Host
 {
@@ -8,14 +7,7 @@ namespace Host
 	{
 		static GameObject Frames(GameObject go, int count, bool outline)
 		{
-			Build.Add<ObjectSequence>(go);
-			for (int f = 0; f < count; f++) {
-				GameObject frame = Build.Obj("f" + f, go);
-				Build.Sprite(frame);
-				if (outline)
-					Build.Add<_2dxFX_Outline>(frame);
-			}
-			return go;
+			return Build.Frames(go, Build.Names("f", 0, count), 0, frame => { if (outline) Build.Add<_2dxFX_Outline>(frame); });
 		}
 
 		[Scene("IceCracker")]

@@ -1,6 +1,5 @@
 // Scene of MemoryGame: three levels of face-down cards (4, 6, 8) over picture cards of 40 frames, nano's animator (back to idle after good_nano), a white fader, an effect prefab.
 using UnityEngine;
-using SelbeRio.Visual;
 
 namespace Host
 {
@@ -12,10 +11,7 @@ namespace Host
 			int columns = backs.Length == 6 ? 3 : 4;
 			for (int i = 0; i < backs.Length; i++) {
 				float x = -3f + 2f * (i % columns), y = 1f - 2f * (i / columns);
-				fronts[i] = Build.Obj("front" + (i + 1), level, x, y);
-				Build.Add<ObjectSequence>(fronts[i]);
-				for (int f = 0; f < 40; f++)
-					Build.Sprite(Build.Obj("pic" + f, fronts[i]));
+				fronts[i] = Build.Frames(Build.Obj("front" + (i + 1), level, x, y), Build.Names("pic", 0, 40));
 				backs[i] = Build.Obj("back" + (i + 1), level, x, y);
 				Build.Sprite(backs[i], 1);
 				Build.Box(backs[i], 1.5f, 1.5f);

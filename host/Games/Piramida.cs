@@ -1,6 +1,5 @@
 // Scene of Piramida: a pyramid of twelve bricks with pictures (74 frames), four side letters (10 frames), six picture buttons and six for the top brick, check and replay, a white fader, lives.
 using UnityEngine;
-using SelbeRio.Visual;
 
 namespace Host
 {
@@ -8,11 +7,7 @@ namespace Host
 	{
 		static GameObject Frames(string name, float x, float y, int count)
 		{
-			GameObject go = Build.Obj(name, null, x, y);
-			Build.Add<ObjectSequence>(go);
-			for (int f = 0; f < count; f++)
-				Build.Sprite(Build.Obj("f" + f, go), 2);
-			return go;
+			return Build.Frames(Build.Obj(name, null, x, y), Build.Names("f", 0, count), 2);
 		}
 
 		[Scene("Piramida")]

@@ -1,6 +1,5 @@
 // Scene of RollingDown: a cart with four wheels and its riders on two ground tiles rolling past, a rock and a hole, two birds, lives.
 using UnityEngine;
-using SelbeRio.Visual;
 
 namespace Host
 {
@@ -23,10 +22,7 @@ namespace Host
 			RollingDown game = Build.Obj<RollingDown>("SCRIPT");
 			game.bigBg = Build.Obj("bigBg", null, 8f, 0f);
 			Build.Sprite(game.bigBg);
-			game.movingWithBg = Build.Obj("movingWithBg", game.bigBg, 0f, 2f);
-			Build.Add<ObjectSequence>(game.movingWithBg);
-			for (int i = 0; i < 6; i++)
-				Build.Sprite(Build.Obj("view" + i, game.movingWithBg));
+			game.movingWithBg = Build.Frames(Build.Obj("movingWithBg", game.bigBg, 0f, 2f), Build.Names("view", 0, 6));
 			game.grounds = new[] { Build.Obj("ground", null, -0.2f, -5.29f), Build.Obj("ground1", null, 18.45f, -8.05f) };
 			Build.Sprite(game.grounds[0]);
 			Build.Sprite(game.grounds[1]);

@@ -8,10 +8,7 @@ namespace Host
 	{
 		static ObjectSequence Target(string name, float x)
 		{
-			ObjectSequence target = Build.Obj<ObjectSequence>(name, null, x, 3f);
-			for (int n = 1; n <= 10; n++)
-				Build.Sprite(Build.Obj(n.ToString(), target.gameObject));
-			return target;
+			return Build.Frames(Build.Obj(name, null, x, 3f), Build.Names(string.Empty, 1, 10)).GetComponent<ObjectSequence>();
 		}
 
 		static GameObject[] Tools(string name, float x, string clip)

@@ -1,6 +1,5 @@
 // Scene of WheelFinder: four rows of four small (clickable) and four big wheels, a check mark per row, lives.
 using UnityEngine;
-using SelbeRio.Visual;
 
 namespace Host
 {
@@ -8,14 +7,7 @@ namespace Host
 	{
 		static GameObject Wheel(string name, float x, float y, bool small)
 		{
-			GameObject wheel = Build.Obj(name, null, x, y);
-			Build.Add<ObjectSequence>(wheel);
-			for (int f = 0; f < 5; f++) {
-				GameObject frame = Build.Obj("f" + f, wheel);
-				Build.Sprite(frame);
-				if (small)
-					Build.Add<_2dxFX_HSV>(frame);
-			}
+			GameObject wheel = Build.Frames(Build.Obj(name, null, x, y), Build.Names("f", 0, 5), 0, frame => { if (small) Build.Add<_2dxFX_HSV>(frame); });
 			if (small) {
 				Build.Box(wheel, 0.8f, 0.8f);
 				Build.Add<WheelInitPos>(wheel);

@@ -1,6 +1,5 @@
 // Scene of WoodPieceCalc: first and second term (number and wood), ten pieces to move into the total, check button, lives.
 using UnityEngine;
-using SelbeRio.Visual;
 
 namespace Host
 {
@@ -8,11 +7,7 @@ namespace Host
 	{
 		static GameObject Number(string name, float x, int frames)
 		{
-			GameObject number = Build.Obj(name, null, x, 3.5f);
-			Build.Add<ObjectSequence>(number);
-			for (int i = 1; i <= frames; i++)
-				Build.Sprite(Build.Obj(i.ToString(), number));
-			return number;
+			return Build.Frames(Build.Obj(name, null, x, 3.5f), Build.Names(string.Empty, 1, frames));
 		}
 
 		static GameObject[] Pieces(string name, int count, float x, float y, bool clickable)
@@ -53,9 +48,7 @@ namespace Host
 			game.goodFX = Build.Clip("good");
 			game.badFX = Build.Clip("bad");
 			game.clickFX = Build.Clip("click", 0.2f);
-			game.lifeHUD = Build.Obj<LifeHUD>("lifes", null, -8f, 4.5f);
-			for (int i = 0; i < 3; i++)
-				Build.Sprite(Build.Obj("life" + (i + 1), game.lifeHUD.gameObject, 0.6f * i, 0f));
+			game.lifeHUD = Build.Lives(-8f, 4.5f);
 		}
 	}
 }

@@ -25,9 +25,7 @@ namespace Host
 			game.badFX = Build.Clip("bad");
 			AudioClip click = Build.Clip("click", 0.2f);
 			GameObject stars = Build.Prefab("stars");
-			game.lifeHUD = Build.Obj<LifeHUD>("lifes", null, -8f, 4.5f);
-			for (int i = 0; i < 3; i++)
-				Build.Sprite(Build.Obj("life" + (i + 1), game.lifeHUD.gameObject, 0.6f * i, 0f));
+			game.lifeHUD = Build.Lives(-8f, 4.5f);
 			for (int i = 0; i < 10; i++) {
 				GameObject level = game.levels[i] = Build.Obj("level" + (i + 1));
 				if (i > 0)

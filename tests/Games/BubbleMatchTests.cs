@@ -1,7 +1,6 @@
 using System.Globalization;
 using System.Linq;
 using SelbeRio.Events;
-using SelbeRio.Visual;
 using UnityEngine;
 using Xunit;
 
@@ -32,7 +31,7 @@ namespace Tests.Games
 			Play.Scene("BubbleMatch");
 			for (int i = 0; i < 5000 && Play.Result < 0; i++) {
 				var open = Engine.RootObjects().Where(o => o.GetComponent<MouseEventSystem>() != null && Spot(o) != null).ToList();
-				var pair = open.SelectMany(a => open.Where(b => b != a && b.GetComponent<ObjectSequence>().CurrentChildIndex == a.GetComponent<ObjectSequence>().CurrentChildIndex), (a, b) => new[] { a, b }).FirstOrDefault();
+				var pair = open.SelectMany(a => open.Where(b => b != a && Play.Frame(b) == Play.Frame(a)), (a, b) => new[] { a, b }).FirstOrDefault();
 				if (pair == null) {
 					Play.Do("wait 0.2");
 					continue;

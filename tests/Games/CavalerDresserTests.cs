@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using SelbeRio.Visual;
 using UnityEngine;
 using Xunit;
 
@@ -8,11 +7,6 @@ namespace Tests.Games
 {
 	public class CavalerDresserTests
 	{
-		static uint Frame(GameObject button)
-		{
-			return button.GetComponent<ObjectSequence>().CurrentChildIndex;
-		}
-
 		static List<GameObject> Visible()
 		{
 			return Enumerable.Range(0, 28).Select(k => GameObject.Find("dress" + k)).Where(b => Mathf.Abs(b.transform.position.y) < 4.5f).ToList();
@@ -26,14 +20,14 @@ namespace Tests.Games
 			uint want = 2;
 			List<GameObject> clicked = new List<GameObject>();
 			for (int i = 0; i < 100 && Play.Result < 0; i++) {
-				GameObject button = Visible().FirstOrDefault(b => !clicked.Contains(b) && (want == 2 || Frame(b) % 2 == want));
+				GameObject button = Visible().FirstOrDefault(b => !clicked.Contains(b) && (want == 2 || Play.Frame(b) % 2 == want));
 				if (button == null) {
 					Play.Do("click arrowDown", "wait 0.3");
 					continue;
 				}
 				clicked.Add(button);
 				Play.Do("click " + button.name);
-				want = GameObject.Find("bigDress" + Frame(button)) != null ? Frame(button) % 2 : 1 - Frame(button) % 2;
+				want = GameObject.Find("bigDress" + Play.Frame(button)) != null ? Play.Frame(button) % 2 : 1 - Play.Frame(button) % 2;
 			}
 			Assert.Equal(1, Play.Result);
 		}
@@ -45,11 +39,11 @@ namespace Tests.Games
 			Play.Do("wait 3");
 			List<GameObject> visible = Visible();
 			Play.Do("click " + visible[0].name);
-			uint wrong = Play.Lives("lifeHUD") == 3 ? 1 - Frame(visible[0]) % 2 : Frame(visible[0]) % 2;
-			List<GameObject> bad = visible.Skip(1).Where(b => Frame(b) % 2 == wrong).ToList();
-			int lives = Play.Lives("lifeHUD");
+			uint wrong = Play.Lives() == 3 ? 1 - Play.Frame(visible[0]) % 2 : Play.Frame(visible[0]) % 2;
+			List<GameObject> bad = visible.Skip(1).Where(b => Play.Frame(b) % 2 == wrong).ToList();
+			int lives = Play.Lives();
 			Play.Do("click " + bad[0].name, "click " + bad[0].name);
-			Assert.Equal(lives - 1, Play.Lives("lifeHUD"));
+			Assert.Equal(lives - 1, Play.Lives());
 			Play.Do("click " + bad[1].name, "click " + bad[2].name);
 			Assert.Equal(0, Play.Result);
 		}

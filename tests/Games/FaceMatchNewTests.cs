@@ -1,7 +1,6 @@
 using System.Globalization;
 using System.Linq;
 using SelbeRio.Interface;
-using SelbeRio.Visual;
 using UnityEngine;
 using Xunit;
 
@@ -11,15 +10,10 @@ namespace Tests.Games
 	{
 		static readonly string[] Families = { "red", "brown", "yellow" };
 
-		static uint Frame(GameObject go)
-		{
-			return go.GetComponent<ObjectSequence>().CurrentChildIndex;
-		}
-
 		static string Down(bool right, bool last = false)
 		{
 			GameObject ask = Enumerable.Range(0, 3).Select(i => GameObject.Find("faceUp" + i)).First(f => f != null);
-			var faces = Enumerable.Range(0, 3).Select(i => GameObject.Find("faceDown" + i)).Where(f => (Frame(f) == Frame(ask)) == right);
+			var faces = Enumerable.Range(0, 3).Select(i => GameObject.Find("faceDown" + i)).Where(f => (Play.Frame(f) == Play.Frame(ask)) == right);
 			return "click " + (last ? faces.Last() : faces.First()).name;
 		}
 
@@ -33,7 +27,7 @@ namespace Tests.Games
 			for (int round = 0; round < 3; round++) {
 				float arrowX = GameObject.Find("arrow").transform.position.x;
 				int family = Enumerable.Range(0, 3).First(f => Mathf.Abs(GameObject.Find(Families[f] + "Family").transform.position.x - arrowX) < 0.3f);
-				var faces = Engine.RootObjects().Where(o => o.name == "face(Clone)" && Frame(o) / 9 == family).ToList();
+				var faces = Engine.RootObjects().Where(o => o.name == "face(Clone)" && Play.Frame(o) / 9 == family).ToList();
 				foreach (GameObject face in faces) {
 					while (Mathf.Abs(face.transform.position.x) > 8.5f)
 						Play.Do(face.transform.position.x > 0f ? "click rightArrow" : "click leftArrow", "wait 0.3");
@@ -51,7 +45,7 @@ namespace Tests.Games
 			DificultyLevel.SelectedDifficulty = 0;
 			Play.Scene("FaceMatchNew");
 			Play.Do(Down(false), Down(false));
-			Assert.Equal(2, GameObject.Find("lifeHUD").GetComponentsInChildren<SpriteRenderer>().Length);
+			Assert.Equal(2, Play.Lives());
 			Play.Do(Down(false, true), Down(true), Down(false));
 			Assert.Equal(0, Play.Result);
 		}

@@ -1,5 +1,4 @@
 using System.Linq;
-using SelbeRio.Visual;
 using UnityEngine;
 using Xunit;
 
@@ -11,7 +10,7 @@ namespace Tests.Games
 		{
 			GameObject ask = Enumerable.Range(0, 3).Select(i => GameObject.Find("firstFaceUp" + i)).First(f => f != null);
 			return Enumerable.Range(0, 3).Select(i => GameObject.Find("firstFaceDown" + i))
-				.Where(f => (f.GetComponent<ObjectSequence>().CurrentChildIndex == ask.GetComponent<ObjectSequence>().CurrentChildIndex) == right)
+				.Where(f => (Play.Frame(f) == Play.Frame(ask)) == right)
 				.Select(f => "click " + f.name).ToArray();
 		}
 
@@ -21,7 +20,7 @@ namespace Tests.Games
 			Play.Scene("FaceMatch");
 			string[] wrong = Faces(false);
 			Play.Do(wrong[0], wrong[0], wrong[1]);
-			Assert.Single(GameObject.Find("lifeHUD").GetComponentsInChildren<SpriteRenderer>());
+			Assert.Equal(1, Play.Lives());
 			Play.Do(Faces(true)[0], Faces(false)[0]);
 			Assert.Equal(0, Play.Result);
 		}

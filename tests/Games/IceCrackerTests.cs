@@ -1,16 +1,10 @@
 using UnityEngine;
-using SelbeRio.Visual;
 using Xunit;
 
 namespace Tests.Games
 {
 	public class IceCrackerTests
 	{
-		static uint Colour(string name)
-		{
-			return GameObject.Find(name).GetComponent<ObjectSequence>().CurrentChildIndex;
-		}
-
 		[Fact]
 		public void CrackingEachDotWithTheStickOfItsColourEndsGood()
 		{
@@ -18,7 +12,7 @@ namespace Tests.Games
 			for (int s = 1; s <= 5; s++) {
 				Play.Do("click stick" + s);
 				for (int d = 1; d <= 12; d++)
-					if (GameObject.Find("dot" + d) != null && Colour("dot" + d) == Colour("stick" + s))
+					if (GameObject.Find("dot" + d) != null && Play.Frame("dot" + d) == Play.Frame("stick" + s))
 						Play.Do("click dot" + d, "wait 1");
 			}
 			Assert.Equal(1, Play.Result);
@@ -31,7 +25,7 @@ namespace Tests.Games
 			Play.Do("click stick1");
 			int wrong = 0;
 			for (int d = 1; wrong < 3; d++) {
-				if (Colour("dot" + d) == Colour("stick1"))
+				if (Play.Frame("dot" + d) == Play.Frame("stick1"))
 					continue;
 				Play.Do("click dot" + d, "click dot" + d);
 				if (++wrong < 3)

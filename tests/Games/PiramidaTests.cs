@@ -1,5 +1,4 @@
 using UnityEngine;
-using SelbeRio.Visual;
 using Xunit;
 
 namespace Tests.Games
@@ -8,16 +7,11 @@ namespace Tests.Games
 	{
 		static readonly int[] From = { 0, 7, 36, 67, 21, 14, 28, 51, 59, 44 }, To = { 6, 13, 43, 73, 27, 20, 35, 58, 66, 50 };
 
-		static uint Frame(string name)
-		{
-			return GameObject.Find(name).GetComponent<ObjectSequence>().CurrentChildIndex;
-		}
-
 		static int Picture(int row, bool right)
 		{
-			uint letter = Frame("letter" + (row + 1));
+			uint letter = Play.Frame("letter" + (row + 1));
 			for (int i = 1; ; i++)
-				if ((Frame("pic" + i) >= From[letter] && Frame("pic" + i) <= To[letter]) == right)
+				if ((Play.Frame("pic" + i) >= From[letter] && Play.Frame("pic" + i) <= To[letter]) == right)
 					return i;
 		}
 

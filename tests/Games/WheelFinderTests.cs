@@ -1,17 +1,11 @@
 using UnityEngine;
 using SelbeRio.Interface;
-using SelbeRio.Visual;
 using Xunit;
 
 namespace Tests.Games
 {
 	public class WheelFinderTests
 	{
-		static uint Frame(int row, int i)
-		{
-			return GameObject.Find("small" + row + "_" + i).GetComponent<ObjectSequence>().CurrentChildIndex;
-		}
-
 		static string Check(int row)
 		{
 			return row == 1 ? "bifa_ok" : "bifa_ok (" + (row - 1) + ")";
@@ -24,9 +18,9 @@ namespace Tests.Games
 			Play.Scene("WheelFinder");
 			for (int r = 1; r <= 4; r++) {
 				for (int i = 2; i <= 4; i++)
-					for (int r2 = r + 1; r2 <= 4 && Frame(r, i) != Frame(r, 1); r2++)
-						for (int j = 1; j <= 4 && Frame(r, i) != Frame(r, 1); j++)
-							if (Frame(r2, j) == Frame(r, 1))
+					for (int r2 = r + 1; r2 <= 4 && Play.Frame("small" + r + "_" + i) != Play.Frame("small" + r + "_" + 1); r2++)
+						for (int j = 1; j <= 4 && Play.Frame("small" + r + "_" + i) != Play.Frame("small" + r + "_" + 1); j++)
+							if (Play.Frame("small" + r2 + "_" + j) == Play.Frame("small" + r + "_" + 1))
 								Play.Do("click small" + r + "_" + i, "click small" + r2 + "_" + j, "wait 0.5");
 				Play.Do("click " + Check(r));
 			}

@@ -1,6 +1,5 @@
 using UnityEngine;
 using SelbeRio.Interface;
-using SelbeRio.Visual;
 using Xunit;
 
 namespace Tests.Games
@@ -9,7 +8,7 @@ namespace Tests.Games
 	{
 		static int Term(string name)
 		{
-			return (int)GameObject.Find(name).GetComponent<ObjectSequence>().CurrentChildIndex + 1;
+			return (int)Play.Frame(name) + 1;
 		}
 
 		[Theory]

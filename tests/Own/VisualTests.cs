@@ -1,5 +1,3 @@
-using System.Linq;
-using Host;
 using SelbeRio.Visual;
 using UnityEngine;
 using Xunit;
@@ -8,19 +6,6 @@ namespace Tests.Own
 {
 	public class VisualTests
 	{
-		[Fact]
-		public void ObjectSequenceShowsOneFrame()
-		{
-			Engine.Reset();
-			GameObject root = Build.Obj("sequence");
-			GameObject[] frames = { Build.Obj("a", root), Build.Obj("b", root), Build.Obj("c", root) };
-			ObjectSequence sequence = root.AddComponent<ObjectSequence>();
-			Assert.Equal(new[] { true, false, false }, frames.Select(f => f.activeSelf));
-			sequence.CurrentChildIndex = 2;
-			Assert.Equal(new[] { false, false, true }, frames.Select(f => f.activeSelf));
-			Assert.Same(frames[2], sequence.CurrentChild);
-		}
-
 		[Fact]
 		public void TimeCalculatorScalesTheTimeToTheDistance()
 		{

@@ -76,8 +76,6 @@ namespace RenderHeads.Media.AVProVideo
 			string full = path;
 			if (location == FileLocation.RelativeToProjectFolder)
 				full = Path.GetFullPath(path);
-			else if (location == FileLocation.RelativeToStreamingAssetsFolder)
-				full = Path.Combine(Application.streamingAssetsPath, path);
 			if (!File.Exists(full)) {
 				Player.CloseVideo();
 				pendingReady = false;

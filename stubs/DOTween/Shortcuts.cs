@@ -31,7 +31,7 @@ namespace DG.Tweening
 			return new Tweener(target, duration, () => {
 				from = target.eulerAngles;
 				if (mode == RotateMode.Fast)
-					to = from + new Vector3(DeltaAngle(from.x, endValue.x), DeltaAngle(from.y, endValue.y), DeltaAngle(from.z, endValue.z));
+					to = from + new Vector3(Mathf.DeltaAngle(from.x, endValue.x), Mathf.DeltaAngle(from.y, endValue.y), Mathf.DeltaAngle(from.z, endValue.z));
 			}, t => target.eulerAngles = Lerp(from, to, t));
 		}
 
@@ -100,16 +100,6 @@ namespace DG.Tweening
 		private static Vector3 Lerp(Vector3 a, Vector3 b, float t)
 		{
 			return a + (b - a) * t;
-		}
-
-		private static float DeltaAngle(float from, float to)
-		{
-			float d = (to - from) % 360f;
-			if (d > 180f)
-				d -= 360f;
-			if (d < -180f)
-				d += 360f;
-			return d;
 		}
 
 		private static Vector3 Snap(Vector3 v, bool snapping)

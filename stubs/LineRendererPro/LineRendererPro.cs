@@ -11,16 +11,10 @@ namespace TheKnightsOfUnity.LineRendererPro
 		public class LinePoint
 		{
 			public Vector3 position;
-			public float width;
-			public Color color;
-			public int segments;
 
 			public LinePoint(Vector3 position, float width, Color color, int segments)
 			{
 				this.position = position;
-				this.width = width;
-				this.color = color;
-				this.segments = segments;
 			}
 		}
 

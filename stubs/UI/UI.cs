@@ -24,9 +24,6 @@ namespace UnityEngine.UI
 
 	public class Selectable : UIBehaviour
 	{
-		[SerializeField] private bool m_Interactable = true;
-
-		public bool interactable { get { return m_Interactable; } set { m_Interactable = value; } }
 	}
 
 	public class Button : Selectable
@@ -40,7 +37,6 @@ namespace UnityEngine.UI
 		public ButtonClickedEvent onClick
 		{
 			get { return m_OnClick ?? (m_OnClick = new ButtonClickedEvent()); }
-			set { m_OnClick = value; }
 		}
 	}
 
@@ -65,7 +61,6 @@ namespace UnityEngine.UI
 		public SliderEvent onValueChanged
 		{
 			get { return m_OnValueChanged ?? (m_OnValueChanged = new SliderEvent()); }
-			set { m_OnValueChanged = value; }
 		}
 
 		public float minValue

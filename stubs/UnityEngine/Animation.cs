@@ -12,12 +12,10 @@ namespace UnityEngine
 
 	public sealed class AnimationClip : Object
 	{
-		public float length;
 		public AnimationEvent[] events;
 		public AnimationClip(string name, float length, params AnimationEvent[] events)
 		{
 			this.name = name;
-			this.length = length;
 			this.events = events ?? new AnimationEvent[0];
 		}
 	}

@@ -30,7 +30,7 @@ namespace UnityEngine
 
 		public static string ActiveScene { get; private set; } = "";
 		public static string PersistentDataPath { get { return persistentDataPath; } set { persistentDataPath = value; } }
-		public static string ResourcesPath { get { return resourcesPath ?? (resourcesPath = FindResources()); } set { resourcesPath = value; } }
+		public static string ResourcesPath { get { return resourcesPath ?? (resourcesPath = FindResources()); } }
 
 		static string FindResources()
 		{
@@ -369,7 +369,6 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
-		internal string methodName;
 		internal bool done;
 		internal object wait;
 		internal double resumeAt;
@@ -386,7 +385,7 @@ namespace UnityEngine
 	{
 		internal static readonly List<Coroutine> all = new List<Coroutine>();
 
-		internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine, string methodName)
+		internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine)
 		{
 			if (routine == null) throw new NullReferenceException("routine is null");
 			if (owner.destroyed || !owner.gameObject.activeInHierarchy)
@@ -394,7 +393,7 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
 				return null;
 			}
-			var c = new Coroutine { owner = owner, routine = routine, methodName = methodName };
+			var c = new Coroutine { owner = owner, routine = routine };
 			all.Add(c);
 			Advance(c);
 			return c;
@@ -411,7 +410,7 @@ namespace UnityEngine
 			object y = c.routine.Current;
 			c.wait = y;
 			if (y is WaitForSeconds w) c.resumeAt = Engine.time + w.seconds;
-			else if (y is IEnumerator e) c.wait = Start(c.owner, e, null);
+			else if (y is IEnumerator e) c.wait = Start(c.owner, e);
 		}
 
 		static void Finish(Coroutine c)

@@ -34,7 +34,6 @@ namespace UnityEngine
 	{
 		public static bool isMobilePlatform { get { return false; } }
 		public static string persistentDataPath { get { Directory.CreateDirectory(Engine.PersistentDataPath); return Engine.PersistentDataPath; } }
-		public static string streamingAssetsPath { get { return Path.Combine(Path.GetDirectoryName(Engine.ResourcesPath), "StreamingAssets"); } }
 	}
 
 	public struct Resolution

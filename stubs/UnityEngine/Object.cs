@@ -7,8 +7,6 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-
 	public class Object
 	{
 		string _name = "";
@@ -33,7 +31,6 @@ namespace UnityEngine
 			return ReferenceEquals(a, b);
 		}
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
-		public static implicit operator bool(Object o) { return !(o is null) && !o.destroyed; }
 
 		public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original, false, default, default); }
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Clone(original, true, position, rotation); }
@@ -109,7 +106,6 @@ namespace UnityEngine
 		[NonSerialized] internal bool keep;
 		public string tag = "Untagged";
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, true) { }
 		internal GameObject(string name, bool announce)
 		{
@@ -204,31 +200,10 @@ namespace UnityEngine
 			return default;
 		}
 
-		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options)
-		{
-			if (destroyed) return;
-			bool received = activeInHierarchy && Messages.Send(this, methodName, value);
-			if (!received && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("SendMessage " + methodName + " has no receiver!");
-		}
-
 		public static GameObject Find(string name)
 		{
-			string[] path = name.Trim('/').Split('/');
 			foreach (GameObject go in Engine.objects.ToArray())
-			{
-				if (go.destroyed || !go.activeInHierarchy || go.name != path[path.Length - 1]) continue;
-				Transform t = go.transform;
-				bool ok = true;
-				for (int i = path.Length - 2; i >= 0 && ok; i--)
-				{
-					t = t.parent;
-					ok = !(t is null) && t.name == path[i];
-				}
-				if (ok && (!name.StartsWith("/") || go.transform.parent is null ^ path.Length > 1 && t.parent is null)) return go;
-			}
+				if (!go.destroyed && go.activeInHierarchy && go.name == name) return go;
 			return null;
 		}
 	}
@@ -242,16 +217,10 @@ namespace UnityEngine
 		public Transform transform { get { return go.transform; } }
 
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return go.GetComponent(type); }
-		public Component GetComponent(string type) { return go.GetComponent(type); }
 		public T[] GetComponents<T>() { return go.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(false); }
-		public T GetComponentInChildren<T>(bool includeInactive) { return go.GetComponentInChildren<T>(includeInactive); }
-		public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return go.GetComponentsInChildren<T>(includeInactive); }
 		public T GetComponentInParent<T>() { return go.GetComponentInParent<T>(); }
-		public void SendMessage(string methodName) { go.SendMessage(methodName); }
-		public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
 
 		internal virtual bool IsEnabled { get { return true; } }
 		internal virtual void OnEngineEnable(bool on) { }
@@ -285,19 +254,9 @@ namespace UnityEngine
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
 		public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.owner == this); }
 		public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => i.owner == this && i.method == methodName); }
-		public bool IsInvoking() { return Engine.invokes.Any(i => i.owner == this); }
-		public bool IsInvoking(string methodName) { return Engine.invokes.Any(i => i.owner == this && i.method == methodName); }
 
-		public Coroutine StartCoroutine(IEnumerator routine) { return Coroutines.Start(this, routine, null); }
-		public Coroutine StartCoroutine(string methodName)
-		{
-			MethodInfo m = Messages.Find(GetType(), methodName, 0);
-			if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-			return Coroutines.Start(this, (IEnumerator)m.Invoke(this, null), methodName);
-		}
+		public Coroutine StartCoroutine(IEnumerator routine) { return Coroutines.Start(this, routine); }
 		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.Stop(); }
-		public void StopCoroutine(IEnumerator routine) { foreach (Coroutine c in Coroutines.all.Where(c => c.owner == this && c.routine == routine).ToList()) c.Stop(); }
-		public void StopCoroutine(string methodName) { foreach (Coroutine c in Coroutines.all.Where(c => c.owner == this && c.methodName == methodName).ToList()) c.Stop(); }
 		public void StopAllCoroutines() { foreach (Coroutine c in Coroutines.all.Where(c => c.owner == this).ToList()) c.Stop(); }
 
 	}

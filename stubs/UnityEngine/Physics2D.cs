@@ -179,15 +179,12 @@ namespace UnityEngine
 	public class Collision2D
 	{
 		public Collider2D collider;
-		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
 	}
 
 	public struct RaycastHit2D
 	{
 		public Collider2D collider;
 		internal float distance;
-		public static implicit operator bool(RaycastHit2D hit) { return hit.collider != null; }
 	}
 
 	public static class Physics2D
@@ -292,7 +289,6 @@ namespace UnityEngine
 			}
 			return hits.OrderBy(h => h.hit.distance).ThenBy(h => h.z).ThenBy(h => h.order).Select(h => h.hit).ToArray();
 		}
-		public static Collider2D OverlapPoint(Vector2 point) { return OverlapPointAll(point).FirstOrDefault(); }
 		public static Collider2D[] OverlapPointAll(Vector2 point) { return RaycastAll(point, Vector2.zero).Select(h => h.collider).ToArray(); }
 	}
 }

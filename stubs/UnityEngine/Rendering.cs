@@ -67,7 +67,6 @@ namespace UnityEngine
 	{
 		public struct Particle
 		{
-			public Vector3 position;
 		}
 
 		public struct MainModule
@@ -96,7 +95,6 @@ namespace UnityEngine
 
 		public MainModule main { get { return new MainModule(this); } }
 		public EmissionModule emission { get { return new EmissionModule(this); } }
-		public float duration { get { return m_Duration; } }
 		public bool isPlaying { get { return playing; } }
 
 		public int particleCount { get { return births.Count; } }
@@ -114,19 +112,12 @@ namespace UnityEngine
 			playing = false;
 			if (withChildren) foreach (ParticleSystem p in Children()) p.Stop(false);
 		}
-		public void Clear() { births.Clear(); }
 		public bool IsAlive() { return IsAlive(true); }
 		bool IsAlive(bool withChildren)
 		{
 			return playing || births.Count > 0 || withChildren && Children().Any(p => p.IsAlive(false));
 		}
-		public int GetParticles(Particle[] particles)
-		{
-			int n = Math.Min(particles.Length, births.Count);
-			for (int i = 0; i < n; i++)
-				particles[i] = new Particle { position = transform.position };
-			return n;
-		}
+		public int GetParticles(Particle[] particles) { return Math.Min(particles.Length, births.Count); }
 
 		IEnumerable<ParticleSystem> Children() { return GetComponentsInChildren<ParticleSystem>(true).Where(p => p != this); }
 

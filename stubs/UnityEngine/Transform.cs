@@ -15,23 +15,14 @@ namespace UnityEngine
 
 		public Transform parent { get { return parent0; } set { SetParent(value, true); } }
 		public Transform root { get { return parent0 is null ? this : parent0.root; } }
-		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 		public Transform Find(string n)
 		{
-			Transform t = this;
-			foreach (string part in n.Split('/'))
-			{
-				Transform found = null;
-				foreach (Transform c in t.children) if (c.name == part) { found = c; break; }
-				if (found is null) return null;
-				t = found;
-			}
-			return t;
+			foreach (Transform c in children) if (c.name == n) return c;
+			return null;
 		}
 
-		public void SetParent(Transform p) { SetParent(p, true); }
 		public void SetParent(Transform p, bool worldPositionStays)
 		{
 			for (Transform t = p; !(t is null); t = t.parent0) if (t == this) return;

@@ -239,6 +239,7 @@ public class AiurelActionListCreator : MonoBehaviour
        
         if(config.chapters == null)
             config.chapters = new List<CapitolList>();
+        config.chapters.Clear();
 
 		for (int i=0;i<6;i++) 
 		{

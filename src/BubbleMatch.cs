@@ -244,6 +244,7 @@ public class BubbleMatch : SelbeRio.Interface.MainGameScript {
                             Destroy(bubble.GetComponent<MouseEventSystem>());
                         }
                     }
+                    break;
                 }
             }
         }

@@ -80,7 +80,7 @@ public class CavalerDresser : MainGameScript
             smallBlue[i].SetActive(false);
         }
 
-    clock.transform.rotation = new Quaternion(0,0,0,0);    
+    clock.transform.rotation = Quaternion.identity;    
 
         doGame();
     }

@@ -57,7 +57,7 @@ public class CosGoingUp : MainGameScript
     }
 
     void sendBirdLeft(GameObject curBird){
-        curBird.transform.rotation = new Quaternion(0,0,0,0);
+        curBird.transform.rotation = Quaternion.identity;
         curBird.transform.position = new Vector3(curBird.transform.position.x,cos.transform.position.y+Random.Range(0f,8f)-2,0);
 
             curBird.transform.DOMove(new Vector3(-10.5f,curBird.transform.position.y,0),5f).SetEase(Ease.Linear).OnComplete(() => {
@@ -107,7 +107,7 @@ public class CosGoingUp : MainGameScript
 
         if(Input.GetKey(KeyCode.Space) && !isEnd || Input.GetMouseButton(0) && !isEnd || Input.GetMouseButton(1) && !isEnd || Input.GetMouseButton(2) && !isEnd){
 
-            cos.transform.position = new Vector3(cos.transform.position.x,cos.transform.position.y+0.025f,0);
+            cos.transform.position = new Vector3(cos.transform.position.x,cos.transform.position.y+1.5f*Time.deltaTime,0);
 
             if(cos.transform.position.y > 107.3f){
                 Debug.Log("END GAME GOOD");

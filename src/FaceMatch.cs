@@ -82,7 +82,7 @@ public class FaceMatch : MainGameScript
     void blink1()
     {
         firstFacesUp[currFace].GetComponent<ObjectSequence>().CurrentChild.GetComponent<_2dxFX_Negative>().enabled = false;
-        InvokeRepeating("blink2", 0.4f, 8);
+        Invoke("blink2", 0.4f);
     }
 
     void blink2()
@@ -268,7 +268,7 @@ public class FaceMatch : MainGameScript
     void arrowMove()
     {
          arrow.transform.DOMove(new Vector3(arrowPosX[curFamily], 3.5f, 0), 0.3f);
-        InvokeRepeating("arrowMove1", 0.3f, 0.61f);
+        Invoke("arrowMove1", 0.3f);
     }
 
     void arrowMove1()

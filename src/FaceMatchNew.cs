@@ -119,7 +119,7 @@ public class FaceMatchNew : MainGameScript {
 		// Clears the effect on the current top face, and blink2 sets it again 0.4s later, which
 		// makes the face flash.
 		facesUpLvl1[currFace].GetComponent<ObjectSequence>().CurrentChild.GetComponent<_2dxFX_Negative>().enabled = false;
-		InvokeRepeating("blink2",0.4f, 8);
+		Invoke("blink2",0.4f);
 	}
 
 	// execute blink2
@@ -518,6 +518,7 @@ public class FaceMatchNew : MainGameScript {
 				smallbackBoard[i].transform.DOMove(new Vector3(smallbackBoard[i].transform.position.x,smallbackBoard[i].transform.position.y-1.36f,0),0.2f);
 				smallNr[i].transform.DOMove(new Vector3(smallNr[i].transform.position.x,smallNr[i].transform.position.y-1.36f,0),0.2f);
 				
+				smallNr[i].GetOrAddComponent<MouseEventSystem>().MouseEvent -= checkFamilyNumber;
 				smallNr[i].GetOrAddComponent<MouseEventSystem>().MouseEvent += checkFamilyNumber;
 			}
 		}
@@ -528,6 +529,7 @@ public class FaceMatchNew : MainGameScript {
 				smallbackBoard[i].transform.DOMove(new Vector3(smallbackBoard[i].transform.position.x,smallbackBoard[i].transform.position.y-1.36f,0),0.2f);
 				smallNr[i].transform.DOMove(new Vector3(smallNr[i].transform.position.x,smallNr[i].transform.position.y-1.36f,0),0.2f);
 				
+				smallNr[i].GetOrAddComponent<MouseEventSystem>().MouseEvent -= checkFamilyNumber;
 				smallNr[i].GetOrAddComponent<MouseEventSystem>().MouseEvent += checkFamilyNumber;
 			}
 		}
@@ -538,7 +540,7 @@ public class FaceMatchNew : MainGameScript {
 	{
 		// Drops the arrow to y 3.5, and arrowMove1 lifts it to 3.65 0.3s later, giving a bounce.
 		arrow.transform.DOMove(new Vector3(arrowPosX[curFamily],3.5f,0),0.3f);
-		InvokeRepeating("arrowMove1",.3f,.61f);
+		Invoke("arrowMove1",.3f);
 	}
 	
 	//execute arrowMove

@@ -64,7 +64,7 @@ public class Fishing : MainGameScript
         Randomizer dirRand = new Randomizer(0, 1);
         int dir = dirRand.getRandom(true);
         Randomizer posyRand = new Randomizer(-381, 127);
-        int posy = posyRand.getRandom() / 100;
+        float posy = posyRand.getRandom() / 100f;
 
 
         colorNumber = colorRand.getRandom();
@@ -99,7 +99,7 @@ public class Fishing : MainGameScript
         }else{
 
             currFish.transform.position = new Vector3(10.7f, posy,0);
-            currFish.transform.rotation = new Quaternion (0,0,0,0);
+            currFish.transform.rotation = Quaternion.identity;
 
 			currFish.transform.DOMove(new Vector3(-10.7f, posy,0),speed).SetEase(Ease.Linear).OnComplete(() => {
 					destroyFish(currFish);});
@@ -118,6 +118,7 @@ public class Fishing : MainGameScript
 
         if(target.GetComponent<ObjectSequence>().CurrentChild.GetComponentInChildren<ObjectSequence>().CurrentChildIndex < 12){
             Debug.Log("ok");
+            clickedAlready.Add(target);
             sManager.Play(goodFXClip);
             
 
@@ -199,11 +200,11 @@ public class Fishing : MainGameScript
             CancelInvoke();
             die(1);
         }else if (couner==5){
-            CancelInvoke();
+            CancelInvoke("sendFish");
             speed = 8.5f;
             InvokeRepeating("sendFish",0,2f);
         }else if (couner==13){
-            CancelInvoke();
+            CancelInvoke("sendFish");
             speed = 7;
             InvokeRepeating("sendFish",0,1f);
         }

@@ -175,7 +175,7 @@ public class FlowLine
                                     Debug.Log("going down and to right; puppy=cute and sleeping!");
                                 }
                             }
-                            else
+                            else if (previous.x > p.x)
                             {
                                 if (p.y > next.y)
                                 {

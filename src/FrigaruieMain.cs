@@ -527,7 +527,7 @@ public class FrigaruieMain : SelbeRio.Interface.MainGameScript {
         // put faces back to surprise mode
         faces[0].GetComponent<ObjectSequence>().CurrentChildIndex = 0;
         allFrig[0].GetComponent<ObjectSequence>().CurrentChildIndex = 0;
-        allFrig[0].transform.rotation = new Quaternion(0f, 0f, 0f, 0f);
+        allFrig[0].transform.rotation = Quaternion.identity;
 
         // reset load bar pos
         loadBars[0].transform.position = initPosBar[0];
@@ -542,7 +542,7 @@ public class FrigaruieMain : SelbeRio.Interface.MainGameScript {
         // put faces back to surprise mode
         faces[1].GetComponent<ObjectSequence>().CurrentChildIndex = 0;
         allFrig[1].GetComponent<ObjectSequence>().CurrentChildIndex = 0;
-        allFrig[1].transform.rotation = new Quaternion(0f, 0f, 0f, 0f);
+        allFrig[1].transform.rotation = Quaternion.identity;
 
         // reset load bar pos
         loadBars[1].transform.position = initPosBar[1];
@@ -557,7 +557,7 @@ public class FrigaruieMain : SelbeRio.Interface.MainGameScript {
         // put faces back to surprise mode
         faces[2].GetComponent<ObjectSequence>().CurrentChildIndex = 0;
         allFrig[2].GetComponent<ObjectSequence>().CurrentChildIndex = 0;
-        allFrig[2].transform.rotation = new Quaternion(0f, 0f, 0f, 0f);
+        allFrig[2].transform.rotation = Quaternion.identity;
 
         // reset load bar pos
         loadBars[2].transform.position = initPosBar[2];

@@ -126,6 +126,7 @@ public class NoGoodIdeasGame : MainGameScript {
 
 						Debug.Log ("good click!");
 						canClickOnOK = false;
+						canClick = false;
 						sManager.Play (goodFXClip);
 
 						GameObject go = Instantiate (effect) as GameObject;
@@ -154,7 +155,7 @@ public class NoGoodIdeasGame : MainGameScript {
 	}
 
 	void reloadGame(){
-		if (asked <= questionsToAsk) {
+		if (asked < questionsToAsk) {
 			putQ ();
 		} else {
 			Debug.Log ("end game good");

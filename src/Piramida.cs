@@ -358,7 +358,7 @@ public class Piramida : MainGameScript{
 
 	void blink1(){
 		piramidPieces[brickCounter].SetActive(false);
-		InvokeRepeating("blink2", 0.4f, 8);				
+		Invoke("blink2", 0.4f);				
 	}
 
 	void blink2(){

@@ -57,7 +57,7 @@ public class RollingDown : MainGameScript {
 	}
 
 	private void jumpUp(GameObject target, MouseEventType type){
-		if (type == MouseEventType.MOUSE_UP && canClick) {
+		if (type == MouseEventType.MOUSE_UP && canClick && !isEnd) {
 			for (int i = 0; i < wheels.Length; i++) {
 				wheels [i].transform.DOPause ();
 			}
@@ -71,7 +71,7 @@ public class RollingDown : MainGameScript {
 	}
 
 	private void goDown(GameObject target, MouseEventType type){
-		if (type == MouseEventType.MOUSE_UP && canClick) {
+		if (type == MouseEventType.MOUSE_UP && canClick && !isEnd) {
 			canClick = false;
 			peopleInCart.transform.DOMove (new Vector3 (peopleInCart.transform.position.x, peopleInCart.transform.position.y - 1, 0), 0.1f).SetEase (Ease.Linear);
 			sManager.Play(slideFXClip);

@@ -94,7 +94,7 @@ public class SperietoareShooter : SelbeRio.Interface.MainGameScript {
         arrow.GetComponent<Rigidbody2D> ().simulated = false;
         arrow.transform.position = initPos;
         // The arrow when is back it's initial position will be oriented straight up
-        arrow.transform.rotation = new Quaternion (0.0f, 0.0f, 0.0f, 0.0f);
+        arrow.transform.rotation = Quaternion.identity;
         isMoving = false;
         canClick = true;
         GameObject.Find ("outOfZone").GetComponent<OutOfZone> ().canCheck = true;

@@ -95,6 +95,7 @@ public class TissueColor : SelbeRio.Interface.MainGameScript {
         switch(type) {
             case MouseEventType.MOUSE_DOWN: {
                     if (canClick) {
+                        DOTween.KillAll (true);
                         if (!isOut && !nowOpen.Contains (target)) {
                             target.transform.DOMove (new Vector3 (target.transform.position.x - 2.512f, target.transform.position.y), 0.2f);
                             whiteBgForButtons.transform.DOMove (new Vector3 (whiteBgForButtons.transform.position.x - 2.512f, whiteBgForButtons.transform.position.y), 0.2f);
@@ -127,6 +128,7 @@ public class TissueColor : SelbeRio.Interface.MainGameScript {
         switch(type) {
             case MouseEventType.MOUSE_DOWN: {
                     if (canClick) {
+                        DOTween.KillAll (true);
                         if (!isOut && !nowOpen.Contains (target)) {
                             target.transform.DOMove (new Vector3 (target.transform.position.x - 2.512f, target.transform.position.y), 0.2f);
                             whiteBgForButtons.transform.DOMove (new Vector3 (whiteBgForButtons.transform.position.x - 2.512f, whiteBgForButtons.transform.position.y), 0.2f);
@@ -162,6 +164,7 @@ public class TissueColor : SelbeRio.Interface.MainGameScript {
                         switch(type) {
                             case MouseEventType.MOUSE_DOWN: {
                                     if (canClick) {
+                                        DOTween.KillAll (true);
                                         if (!isOut && !nowOpen.Contains (target)) {
                                             target.transform.DOMove (new Vector3 (target.transform.position.x - 2.512f, target.transform.position.y), 0.2f);
                                             whiteBgForButtons.transform.DOMove (new Vector3 (whiteBgForButtons.transform.position.x - (+2.512f), whiteBgForButtons.transform.position.y), 0.2f);
@@ -201,6 +204,7 @@ public class TissueColor : SelbeRio.Interface.MainGameScript {
                         switch(type) {
                             case MouseEventType.MOUSE_DOWN: {
                                     if (canClick) {
+                                        DOTween.KillAll (true);
                                         if (!isOut && !nowOpen.Contains (target)) {
                                             target.transform.DOMove (new Vector3 (target.transform.position.x - 2.512f, target.transform.position.y), 0.2f);
                                             whiteBgForButtons.transform.DOMove (new Vector3 (whiteBgForButtons.transform.position.x - 2.512f, whiteBgForButtons.transform.position.y), 0.2f);

@@ -242,7 +242,7 @@ public class TrainDriverSimulator : MainGameScript {
 	void checkLevel ()
 	{
 		if (this.waterDone && this.coalDone) {
-			if (this.asked >= TO_ASK) {
+			if (this.asked >= questionsToAsk) {
 				Debug.Log ("end game good!");
 				this.canClick = false;
 				this.die (1);

@@ -37,6 +37,17 @@ namespace Tests
 			return GameObject.Find("lifes").GetComponentsInChildren<SpriteRenderer>().Length;
 		}
 
+		// The most tweens that the game starts on an object in one frame over that many seconds (each frame's are killed).
+		public static int TweensAtOnce(string name, float seconds)
+		{
+			int most = 0;
+			for (float t = 0f; t < seconds; t += 1f / 60f) {
+				most = System.Math.Max(most, DG.Tweening.DOTween.Kill(GameObject.Find(name).transform));
+				Engine.Step();
+			}
+			return most;
+		}
+
 		public static int Result
 		{
 			get { return SelbeRio.Interface.DebugUtils.DebugBuildGameEndState.lastState; }

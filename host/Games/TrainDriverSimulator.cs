@@ -38,6 +38,7 @@ namespace Host
 			game.allBuckets = Tools("bucket", 4.2f, "pourWater");
 			game.showelTargetPosition = new Vector3(-2f, 1f, 0f);
 			game.bucketTargetPosition = new Vector3(2f, 1f, 0f);
+			game.questionsToAsk = 3;
 			game.showelCheckButton = Build.SpriteBox("showelCheck", null, -6.4f, -4.5f, 1.2f, 0.8f);
 			game.waterCheckButton = Build.SpriteBox("waterCheck", null, 6.4f, -4.5f, 1.2f, 0.8f);
 			ParticleSystem puff = Build.Add<ParticleSystem>(Build.Prefab("badFX"));

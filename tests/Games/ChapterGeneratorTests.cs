@@ -16,21 +16,18 @@ namespace Tests.Games
 		}
 
 		[Fact]
-		public void TheShippedChaptersAreTheListsTheGeneratorMakes()
+		public void TheGeneratorReplacesTheShippedChaptersWithTheSameListsEachTimeItIsToggled()
 		{
 			Play.Scene("Capitol");
 			List<CapitolList> chapters = ProductConfig.getInstance().chapters;
-			Assert.Equal(6, chapters.Count);
+			List<string> shipped = chapters.ConvertAll(Text);
+			Assert.Equal(6, shipped.Count);
 			AiurelActionListCreator generator = new GameObject("generator").AddComponent<AiurelActionListCreator>();
-			generator.generate = true;
-			try {
+			for (int toggle = 0; toggle < 2; toggle++) {
+				generator.generate = true;
 				Play.Do("wait 0.05");
 				Assert.False(generator.generate);
-				Assert.Equal(12, chapters.Count);
-				for (int i = 0; i < 6; i++)
-					Assert.Equal(Text(chapters[6 + i]), Text(chapters[i]));
-			} finally {
-				chapters.RemoveRange(6, chapters.Count - 6);
+				Assert.Equal(shipped, chapters.ConvertAll(Text));
 			}
 		}
 	}

@@ -33,7 +33,9 @@ namespace Tests.Games
 						Play.Do(face.transform.position.x > 0f ? "click rightArrow" : "click leftArrow", "wait 0.3");
 					Play.Do(string.Format(CultureInfo.InvariantCulture, "move {0} {1}", face.transform.position.x, face.transform.position.y), "down", "up");
 				}
-				Play.Do("wait 0.5", "click smallNr" + (faces.Count - 1), "wait 1.2");
+				Play.Do("wait 0.5");
+				Assert.Equal(1, Play.TweensAtOnce("arrow", 1.3f));
+				Play.Do("click smallNr" + (faces.Count - 1), "wait 1.2");
 			}
 			DificultyLevel.SelectedDifficulty = 0;
 			Assert.Equal(1, Play.Result);

@@ -24,5 +24,15 @@ namespace Tests.Games
 			Play.Do(Faces(true)[0], Faces(false)[0]);
 			Assert.Equal(0, Play.Result);
 		}
+
+		[Fact]
+		public void TheFamilyArrowOfLevelTwoBouncesWithOneTweenAtATime()
+		{
+			Play.Scene("FaceMatch");
+			for (int face = 0; face < 3; face++)
+				Play.Do(Faces(true)[0]);
+			Play.Do("wait 5");
+			Assert.Equal(1, Play.TweensAtOnce("arrow", 1.3f));
+		}
 	}
 }

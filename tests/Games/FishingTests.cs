@@ -17,16 +17,20 @@ namespace Tests.Games
 		}
 
 		[Fact]
-		public void CatchingTwentyGoodFishEndsGood()
+		public void CatchingTwentyGoodFishEndsGoodAndASecondTapOnOneCountsItOnce()
 		{
 			Play.Scene("Fishing");
+			int caught = 0;
 			for (int i = 0; i < 300 && Play.Result == -1; i++) {
 				string good = Fish(0, 11, new string[0]);
-				if (good != null)
-					Play.Do("click " + good, "wait 0.4");
+				if (good != null) {
+					Play.Do("click " + good, "click " + good, "wait 0.4");
+					caught++;
+				}
 				Play.Do("wait 0.3");
 			}
 			Assert.Equal(1, Play.Result);
+			Assert.Equal(20, caught);
 		}
 
 		[Fact]

@@ -1,4 +1,5 @@
 using System.Linq;
+using TheKnightsOfUnity.LineRendererPro;
 using UnityEngine;
 using Xunit;
 
@@ -22,6 +23,8 @@ namespace Tests.Games
 			Drag("c02 c12 c22");
 			Play.Do("wait 2");
 			Drag("c00 c01 c02 c03");
+			var straight = Engine.RootObjects().Select(o => o.GetComponent<LineRendererPro>()).Single(l => l != null && l.linePoints.Count == 4).linePoints;
+			Assert.All(straight, p => Assert.Equal(straight[0].position.x, p.position.x));
 			Drag("c10 c11 c01 c02");
 			Drag("c10 c20 c30 c31 c32 c33");
 			Drag("c12 c22");

@@ -1,3 +1,4 @@
+using UnityEngine;
 using Xunit;
 
 namespace Tests.Games
@@ -22,6 +23,15 @@ namespace Tests.Games
 			Assert.Equal(-1, Play.Result);
 			Play.Do("wait 1");
 			Assert.Equal(1, Play.Result);
+		}
+
+		[Fact]
+		public void AMenuOpenedWhileAnotherStillClosesCanBeClosedAgain()
+		{
+			Play.Scene("TissueColor");
+			Vector3 geom = GameObject.Find("geomBtn0").transform.position;
+			Play.Do("click bigColorBtn", "wait 0.3", "click bigColorBtn", "click bigGeomBtn", "wait 0.3", "click bigGeomBtn", "wait 0.3");
+			Assert.Equal(geom, GameObject.Find("geomBtn0").transform.position);
 		}
 
 		[Fact]

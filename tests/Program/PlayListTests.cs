@@ -78,7 +78,7 @@ namespace Tests.Program
 		}
 
 		[Fact]
-		public void TheVideoControlsHideWhenIdleAndReturnOnAMouseMove()
+		public void TheVideoControlsHideWhenIdleAndReturnOnAMouseMoveEvenWhileHiding()
 		{
 			OpenChapter1();
 			Play.Do("click play", "wait 0.5", "click pause", "wait 4.5");
@@ -87,6 +87,18 @@ namespace Tests.Program
 			Play.Do("move 1 1", "wait 0.6");
 			Assert.Equal(-4f, GameObject.Find("controls").transform.position.y, 2);
 			Assert.Equal(4f, GameObject.Find("topBar").transform.position.y, 2);
+			Play.Do("wait 3.5", "move 2 2", "wait 0.6");
+			Assert.Equal(-4f, GameObject.Find("controls").transform.position.y, 2);
+			Assert.Equal(4f, GameObject.Find("topBar").transform.position.y, 2);
+		}
+
+		[Fact]
+		public void AMovieSceneWithNoMoviePendingGoesBackToTheMenu()
+		{
+			Play.Scene("Interface");
+			UnityEngine.SceneManagement.SceneManager.LoadScene("Movie");
+			Play.Do("wait 0.5");
+			Assert.Equal("Interface", Engine.ActiveScene);
 		}
 
 		[Fact]

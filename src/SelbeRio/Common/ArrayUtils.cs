@@ -15,13 +15,13 @@ namespace SelbeRio.Common
         public static void randomize<T>(ref T[] arrToRandomize)
         {
             ArrayUtils.lastOrder = new int[arrToRandomize.Length];
-            // Each position is swapped with a random index over the whole range, since Range's int
-            // maximum is exclusive. Each index is recorded so the same swaps can be replayed on a
-            // parallel array. An empty array leaves an empty lastOrder.
+            // Each position is swapped with a random index from itself to the end (Range's int
+            // maximum is exclusive), so every order is equally likely. Each index is recorded so the
+            // same swaps can be replayed on a parallel array. An empty array leaves an empty lastOrder.
             for (int i = 0; i < arrToRandomize.Length; i++)
             {
                 T temp = arrToRandomize[i];
-                int randomIndex = UnityEngine.Random.Range(0, arrToRandomize.Length);
+                int randomIndex = UnityEngine.Random.Range(i, arrToRandomize.Length);
                 ArrayUtils.lastOrder[i] = randomIndex;
                 arrToRandomize[i] = arrToRandomize[randomIndex];
                 arrToRandomize[randomIndex] = temp;
@@ -34,7 +34,7 @@ namespace SelbeRio.Common
             for (int i = 0; i < listToRandomize.Count; i++)
             {
                 T temp = listToRandomize[i];
-                int randomIndex = UnityEngine.Random.Range(0, listToRandomize.Count);
+                int randomIndex = UnityEngine.Random.Range(i, listToRandomize.Count);
                 ArrayUtils.lastOrder[i] = randomIndex;
                 listToRandomize[i] = listToRandomize[randomIndex];
                 listToRandomize[randomIndex] = temp;

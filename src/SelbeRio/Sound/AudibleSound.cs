@@ -36,6 +36,7 @@ namespace SelbeRio.Sound
 			catch
 			{
 				UnityEngine.Debug.LogWarning("Sound contruction failed!");
+				throw;
 			}
 
 		}
@@ -69,6 +70,7 @@ namespace SelbeRio.Sound
 			}
 			set
 			{
+				if(value == this._updateVolumeFromLayer)return;
 				this._updateVolumeFromLayer = value;
 				if(value)
 				{
@@ -178,6 +180,8 @@ namespace SelbeRio.Sound
 				this.source = this.targetGameObject.AddComponent<AudioSource>();
 				this.source.clip = this._sound.Clip;
 				this.source.volume = this._sound.ParentLayer.Volume * this._sound.RelativeVolume;
+				this._sound.ParentLayer.VolumeChangedEvent -= new SoundLayer.VolumeDelegate(HandleVolumeChangedEvent);
+				if(this._updateVolumeFromLayer)this._sound.ParentLayer.VolumeChangedEvent += new SoundLayer.VolumeDelegate(HandleVolumeChangedEvent);
 			}
 			this.source.loop = this.loop;
 			this.source.Play();
@@ -194,7 +198,17 @@ namespace SelbeRio.Sound
 				if(this.SoundComplete != null){
 					this.SoundComplete(this);
 				}
+				this.release();
 			}
+		}
+
+		// A finished or stopped sound gives back its audio source and its layer listener; Play makes them again.
+		private void release()
+		{
+			this._sound.ParentLayer.VolumeChangedEvent -= new SoundLayer.VolumeDelegate(HandleVolumeChangedEvent);
+			if(this.source == null)return;
+			UnityEngine.Object.Destroy(this.source);
+			this.source = null;
 		}
 		
 		public void Pause (bool removeFromPlaying = false)
@@ -224,6 +238,7 @@ namespace SelbeRio.Sound
 				return;
 			}
 			this.source.Stop();
+			this.release();
 
 		}
 	}

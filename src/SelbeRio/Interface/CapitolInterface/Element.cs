@@ -33,7 +33,7 @@ namespace SelbeRio.Interface.CapitolInterface {
                 }
 
                 try {
-                    ElementID = int.Parse(gameObject.name.ToCharArray()[gameObject.name.Length - 1].ToString());
+                    ElementID = int.Parse(System.Text.RegularExpressions.Regex.Match(gameObject.name, @"\d+$").Value);
                 } catch {
                 }
                 tryToResolve = false;

@@ -140,6 +140,7 @@ namespace SelbeRio.Interface.Video
 				this.CancelInvoke();
 				this.StopAllCoroutines();
 				this.UnloadCurrentVideo();
+				NavigationEventSystem.getInstance().NavigationCompleteEvent -= doNavComplete;
 			}catch{
 			}
 		}
@@ -316,7 +317,7 @@ namespace SelbeRio.Interface.Video
 		private void loadScene(string levelName)
 		{
 
-			if(!config.useLoadingScreen){
+			if(config == null || !config.useLoadingScreen){
 				UnityEngine.SceneManagement.SceneManager.LoadSceneAsync(levelName);
 			}else{
 				Navigation.Navigator.getInstance().currentNavParam.targetType = Events.NavigationEventParams.NavigationTargetType.CAPITOL;
@@ -328,7 +329,7 @@ namespace SelbeRio.Interface.Video
 		void Update()
 		{
 			if(checkVideo()){
-				if(config.skipable && sceneLoadFinished && (Input.GetKeyDown(KeyCode.Escape) || (Input.GetKeyDown(KeyCode.Return) && canClick))){
+				if(config.skipable && sceneLoadFinished && (Input.GetKeyDown(KeyCode.Escape) || Input.GetKeyDown(KeyCode.Return)) && canClick){
 					canClick = false;
 					this.videoDone();
 				}
@@ -358,7 +359,7 @@ namespace SelbeRio.Interface.Video
 
 			if(this.config.isNonChapterVideo){
 				loadScene(config.targetScene);
-			}else if(InterfacePlayList.ActionList.currentChapter.CurrentAction.type != InterfacePlayList.ActionType.NONE_BLOCKING || InterfacePlayList.ActionList.currentChapter.CurrentAction.subType == InterfacePlayList.ActionSubType.NONE_BLOCKING_OUTRO){
+			}else if(InterfacePlayList.ActionList.currentChapter == null || InterfacePlayList.ActionList.currentChapter.CurrentAction.type != InterfacePlayList.ActionType.NONE_BLOCKING || InterfacePlayList.ActionList.currentChapter.CurrentAction.subType == InterfacePlayList.ActionSubType.NONE_BLOCKING_OUTRO){
 			
 				if(InterfacePlayList.ActionList.currentChapter != null){
 					

@@ -208,7 +208,7 @@ reloadGame();
         if(correctAnsNr>13){
             Debug.Log("END GAME GOOD");
 
-            GameObject efec = (GameObject)Instantiate(effect);
+            GameObject efec = Instantiate(effect);
             efec.transform.position = sparklePosition.transform.position;
 
             canClick = false;

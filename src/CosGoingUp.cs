@@ -69,7 +69,7 @@ public class CosGoingUp : MainGameScript
 
         Debug.Log("hit");
 
-        GameObject efec = (GameObject)Instantiate(effect);
+        GameObject efec = Instantiate(effect);
         efec.transform.position = fish[counter].transform.position;
         fish[counter].SetActive(false);
         counter++;

@@ -101,10 +101,10 @@ public class FaceMatch : MainGameScript
                 clickedAlready.Add(target);
                 CancelInvoke();
                 firstFacesUp[currFace].GetComponent<ObjectSequence>().CurrentChild.GetComponent<_2dxFX_Negative>().enabled = false;
-                GameObject goodEffect = Instantiate(goodClickEffect) as GameObject;
+                GameObject goodEffect = Instantiate(goodClickEffect);
                 goodEffect.transform.position = target.transform.position;
                 firstFacesUp[currFace].SetActive(false);
-                GameObject goodPersCopy = Instantiate(goodPers) as GameObject;
+                GameObject goodPersCopy = Instantiate(goodPers);
 
                 if(currFace == 0)
                 {

@@ -172,14 +172,14 @@ public class FaceMatchNew : MainGameScript {
 					CancelInvoke();
 					facesUpLvl1[currFace].GetComponent<ObjectSequence>().CurrentChild.GetComponent<_2dxFX_Negative>().enabled = false;
 
-					GameObject clickEff = (GameObject)Instantiate (clickEffect);	//effect on click
+					GameObject clickEff = Instantiate (clickEffect);	//effect on click
 					clickEff.transform.position = target.transform.position;
 
 					// The face is hidden first, but its CurrentChildIndex is still read below,
 					// because GetComponent works on inactive objects.
 					facesUpLvl1[currFace].SetActive(false);
 
-					GameObject smallEff = (GameObject)Instantiate (smallEffect);	//small effect on person apperance
+					GameObject smallEff = Instantiate (smallEffect);	//small effect on person apperance
 					// The slot (currFace 0, 1, 2) sets x to -6.06, 0.44 or 6.41, and the frame (0,
 					// 1, 2) picks the red, brown or yellow family shown there. upFamilyOrder
 					// records the family for each slot, and stage two follows this order.
@@ -386,7 +386,7 @@ public class FaceMatchNew : MainGameScript {
 		// 10.93, and the arrows bring the off-screen ones in.
 		for(int i = 0; i < totalSum; i++)			//create faces on screen
 		{
-			GameObject temp = (GameObject)Instantiate (facesDownLvl2);
+			GameObject temp = Instantiate (facesDownLvl2);
 			temp.transform.position = new Vector3(firstPosX+4.41f*i,posY,0);
 			temp.GetComponent<ObjectSequence>().CurrentChildIndex = (uint)allframes[i];
 			temp.GetComponent<ObjectSequence>().CurrentChild.GetComponent<_2dxFX_Negative>().enabled = false;
@@ -573,7 +573,7 @@ public class FaceMatchNew : MainGameScript {
 					bigNr[curFamily].SetActive(true);
 					bigNr[curFamily].GetComponent<ObjectSequence>().CurrentChildIndex = target.GetComponent<ObjectSequence>().CurrentChildIndex;
 
-					GameObject bigEff = (GameObject)Instantiate (bigEffect);	//big effect on correct
+					GameObject bigEff = Instantiate (bigEffect);	//big effect on correct
 					bigEff.transform.position = allColorPeoples[upFamilyOrder[currFace]].transform.position;
 				
 					if (DificultyLevel.SelectedDifficulty == 0) {	//smaller numbers from related family

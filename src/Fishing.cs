@@ -59,7 +59,7 @@ public class Fishing : MainGameScript
     void sendFish()
     {
 
-        GameObject currFish = (GameObject)Instantiate(fish);
+        GameObject currFish = Instantiate(fish);
 
         Randomizer dirRand = new Randomizer(0, 1);
         int dir = dirRand.getRandom(true);
@@ -174,7 +174,7 @@ public class Fishing : MainGameScript
     void back(GameObject target){
 
 
-        GameObject efec = (GameObject)Instantiate(effect);
+        GameObject efec = Instantiate(effect);
         efec.transform.position = target.transform.position;
         Destroy(target);
         undita.transform.DOMove(initPos2,0.15f).SetEase(Ease.Linear);

@@ -74,13 +74,13 @@ public class FrigaruieMain : SelbeRio.Interface.MainGameScript {
 
         //set the positions for all new gameobjects
         for (int i = 0; i < 3; i++) {
-            GameObject newObj = Instantiate(frigaruie) as GameObject;
+            GameObject newObj = Instantiate(frigaruie);
 
             newObj.transform.position = new Vector3(posX[i], posYFirst, 0);
 
 
             // add listeners for all game objects
-            MouseEventSystem para = newObj.AddComponent<MouseEventSystem>() as MouseEventSystem;
+            MouseEventSystem para = newObj.AddComponent<MouseEventSystem>();
             para.MouseEvent += swapOrCheck;
 
             allFrig.Add(newObj);
@@ -128,7 +128,7 @@ public class FrigaruieMain : SelbeRio.Interface.MainGameScript {
     void dieFrig (int curNr) {
 
         // do poof effect (instantiate poof at curNr)
-        GameObject poofEffect_tmp = Instantiate(poofEffect) as GameObject;
+        GameObject poofEffect_tmp = Instantiate(poofEffect);
         poofEffect_tmp.transform.position = allFrig[curNr].transform.position;
 
         // move gameObject curNr with index=curNr from list allFrig

@@ -114,7 +114,7 @@ public class IceCracker : MainGameScript
     {
         if (type == MouseEventType.Click && canClickOnColor && !clickedAlready.Contains(target))
         {
-            if ((int)target.GetComponent<ObjectSequence>().CurrentChildIndex == (int)curColor)
+            if ((int)target.GetComponent<ObjectSequence>().CurrentChildIndex == curColor)
             {
                 Debug.Log("ok");
                 sManager.Play(goodFXClip);

@@ -209,7 +209,7 @@ public class MemoryGame : MainGameScript {
 			sManager.Play (goodFXClip);
 
 			for (int i = 0; i < curPictures.Count; i++) {
-				GameObject go = Instantiate (effect) as GameObject;
+				GameObject go = Instantiate (effect);
 				go.transform.position = curPictures [i].transform.position;
 			}
 

@@ -129,7 +129,7 @@ public class NoGoodIdeasGame : MainGameScript {
 						canClick = false;
 						sManager.Play (goodFXClip);
 
-						GameObject go = Instantiate (effect) as GameObject;
+						GameObject go = Instantiate (effect);
 						go.transform.position = selectedOutline.gameObject.transform.position;
 
 						Invoke ("reloadGame", 1.5f);

@@ -21,7 +21,7 @@ public class SperietoareCollision : MonoBehaviour {
 	
 	void OnTriggerEnter2D(Collider2D other) {
         if (other.gameObject.name == "sageata") {
-            GameObject newStars = Instantiate (stars) as GameObject;
+            GameObject newStars = Instantiate (stars);
             newStars.transform.position = new Vector3 (gameObject.transform.position.x, gameObject.transform.position.y - 0.5f, 0);
             sManager.Play (goodFXClip);
             GameObject.Find ("SCRIPT").GetComponent<SperietoareShooter> ().obstacleOnStage.Remove (gameObject);

@@ -56,7 +56,7 @@ public class SperietoareShooter : SelbeRio.Interface.MainGameScript {
 
     // Sends obstacles in the left side or the right side of the screen.
     void sendSperietoare() {
-        GameObject curObstacle = Instantiate (sperietoare) as GameObject;
+        GameObject curObstacle = Instantiate (sperietoare);
 
         int side = sideRand.getRandom ();
         int heightVal = heightRand.getRandom();

@@ -249,7 +249,7 @@ public class TissueColor : SelbeRio.Interface.MainGameScript {
                         if (bigTissue.GetComponent<_2dxFX_Color> ()._Color == tissueColor [goodAns [0]] && bigTissueGeom [goodAns [1]].activeSelf && bigTissueFlower [goodAns [2]].activeSelf && bigTissueSide [goodAns [3]].activeSelf) {
                             Debug.Log ("END GAME GOOD!!");
                             sManager.Play (goodFXClip);
-                            GameObject newEffect = Instantiate (effect) as GameObject;
+                            GameObject newEffect = Instantiate (effect);
                             newEffect.transform.position = bigTissue.transform.position;
                             canClick = false;
                             Invoke ("endGame", 1.5f);

@@ -69,7 +69,7 @@ public class TopDownCharacterControler : MonoBehaviour {
 
 	public void OnCollisionEnter2D(Collision2D col) {		
 		if (col.collider.name == "turn" || col.collider.name == "castle") {
-			GameObject particleEffect  = (GameObject)GameObject.Instantiate(this.goodEffect.gameObject, col.collider.transform.position, new Quaternion());
+			GameObject particleEffect  = GameObject.Instantiate(this.goodEffect.gameObject, col.collider.transform.position, new Quaternion());
 			particleEffect.GetComponent<ParticleSystemCleaner> ().ParticleSystemDone += HandleParticleSystemDone;
 			
 			SoundManager.getInstance ().getLayerByName ("SFX").getSoundByName ("good").Play();

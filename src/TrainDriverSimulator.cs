@@ -126,7 +126,7 @@ public class TrainDriverSimulator : MainGameScript {
 					this.togleShowel (showel);
 				}
 
-				(GameObject.Instantiate (this.badFXPrefab) as ParticleSystemCleaner).ParticleSystemDone += this.procBadClick;
+				GameObject.Instantiate (this.badFXPrefab).ParticleSystemDone += this.procBadClick;
 				
 				this.sManager.Play (badFXClip);
 			}
@@ -162,7 +162,7 @@ public class TrainDriverSimulator : MainGameScript {
 					this.togleBucket (bucket);
 				}
 
-				(GameObject.Instantiate (this.badFXPrefab) as ParticleSystemCleaner).ParticleSystemDone += this.procBadClick;
+				GameObject.Instantiate (this.badFXPrefab).ParticleSystemDone += this.procBadClick;
 
 				this.sManager.Play (badFXClip);
 			}

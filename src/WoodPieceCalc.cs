@@ -158,10 +158,10 @@ public class WoodPieceCalc:MainGameScript {
 
 					sManager.Play(goodFXClip);
 
-					GameObject go = Instantiate(effectSmall) as GameObject;
+					GameObject go = Instantiate(effectSmall);
 					go.transform.position = totalTerm.transform.position;
 
-					GameObject go1 = Instantiate(effectBig) as GameObject;
+					GameObject go1 = Instantiate(effectBig);
 					go1.transform.position =  effectReference.transform.position;
 
 					canClickOnWood = false;

@@ -56,7 +56,7 @@ namespace SelbeRio.Interface.DebugUtils {
     public class DebugSceneButton : MonoBehaviour {
 
         public void Awake() {
-            ((Text)this.transform.GetChild(0).GetComponent<Text>()).text = this.gameObject.name;
+            this.transform.GetChild(0).GetComponent<Text>().text = this.gameObject.name;
             gameObject.GetComponent<Button>().onClick.AddListener(doClick);
         }
 

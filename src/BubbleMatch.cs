@@ -105,7 +105,7 @@ public class BubbleMatch : SelbeRio.Interface.MainGameScript {
                 }
             }
             this.CancelInvoke();
-            this.die(0);
+            this.die(STATUS.BAD);
             return;
         }
         GameObject bubbleObj = Instantiate(bubblePrefab);
@@ -306,7 +306,7 @@ public class BubbleMatch : SelbeRio.Interface.MainGameScript {
             }
             Debug.Log("End game good!");
             DOTween.KillAll();
-            this.die(1);
+            this.die(STATUS.GOOD);
         }
     }
 }

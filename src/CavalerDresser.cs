@@ -161,7 +161,7 @@ public class CavalerDresser : MainGameScript
                     Debug.Log("end game bad!");
 
                     sManager.StopAll();
-                    die(0);
+                    die(STATUS.BAD);
 
             }else{
             Debug.Log("bad click");
@@ -190,7 +190,7 @@ reloadGame();
                         
                     sManager.StopAll();
 
-                    die(0);
+                    die(STATUS.BAD);
 
             }else{
             Debug.Log("bad click");
@@ -224,7 +224,7 @@ reloadGame();
 
     void goodEnd(){
         sManager.StopAll();
-        die(1);
+        die(STATUS.GOOD);
     }
 
 
@@ -241,7 +241,7 @@ reloadGame();
                         sManager.StopAll();
             canClick = false;
             CancelInvoke();
-            die(0);
+            die(STATUS.BAD);
         }
     }
     void goUp(GameObject target, MouseEventType type){

@@ -81,7 +81,7 @@ public class CosGoingUp : MainGameScript
                         bird0.transform.DOKill();
                         bird1.transform.DOKill();
                         cosColl.GetComponent<PolygonCollider2D>().enabled = false;
-                        die(0);
+                        die(STATUS.BAD);
 
             }else{
             Debug.Log("bad click");
@@ -97,7 +97,7 @@ public class CosGoingUp : MainGameScript
     }
 
     void endGame(){
-                die(1);
+                die(STATUS.GOOD);
     }
 
     void Update()

@@ -189,7 +189,7 @@ public class FaceMatch : MainGameScript
                 if (lifeHUD.decreaseLifes() == 0)
                 {
                     Debug.Log("end game bad!");
-                    die(0);
+                    die(STATUS.BAD);
                 }
                 else
                 {

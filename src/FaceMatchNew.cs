@@ -12,8 +12,8 @@ using SelbeRio.Sound;
 /// <summary>
 /// Two-stage game. Stage one matches each blinking top face to one of three bottom faces, slot by
 /// slot. Stage two walks the solved families in slot order: pick that family's members from a
-/// scrolling row, then tap the tile with their count. A wrong pick costs a life, die(0) ends the
-/// game when lives run out, and die(1) ends it after all three families.
+/// scrolling row, then tap the tile with their count. A wrong pick costs a life, die(STATUS.BAD) ends the
+/// game when lives run out, and die(STATUS.GOOD) ends it after all three families.
 /// </summary>
 public class FaceMatchNew : MainGameScript {
 
@@ -277,7 +277,7 @@ public class FaceMatchNew : MainGameScript {
 					if(lifeHUD.decreaseLifes() == 0)
 					{
 						Debug.Log("end game bad!");
-						die(0);
+						die(STATUS.BAD);
 					}
 					else
 					{
@@ -494,7 +494,7 @@ public class FaceMatchNew : MainGameScript {
 					if(lifeHUD.decreaseLifes() == 0)
 					{
 						Debug.Log("end game bad!");
-						die(0);
+						die(STATUS.BAD);
 					}
 					else
 					{
@@ -606,7 +606,7 @@ public class FaceMatchNew : MainGameScript {
 					if(lifeHUD.decreaseLifes() == 0)
 					{
 						Debug.Log("end game bad!");
-						die(0);
+						die(STATUS.BAD);
 					}
 					else
 					{
@@ -627,7 +627,7 @@ public class FaceMatchNew : MainGameScript {
 		if(rounds == 3)
 		{
 			Debug.Log ("end Game good");
-			die(1);
+			die(STATUS.GOOD);
 			CancelInvoke();
 			canClick = false;
 			canClickOnNr = false;

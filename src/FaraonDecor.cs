@@ -90,7 +90,7 @@ public class FaraonDecor : MainGameScript {
 			Debug.Log("endGame");
 			canClick = false;
 			canClickOnDone = false;
-			die(1);
+			die(STATUS.GOOD);
 		}
 	}
 

@@ -151,7 +151,7 @@ public class Fishing : MainGameScript
 					fishOnStage[i].transform.DOKill();
 				}
 
-                die(0);
+                die(STATUS.BAD);
             }else{
             Debug.Log("bad click");
 
@@ -198,7 +198,7 @@ public class Fishing : MainGameScript
 					fishOnStage[i].transform.DOKill();
 				}
             CancelInvoke();
-            die(1);
+            die(STATUS.GOOD);
         }else if (couner==5){
             CancelInvoke("sendFish");
             speed = 8.5f;

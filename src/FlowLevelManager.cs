@@ -6,7 +6,7 @@ using UnityEngine;
 
 /// <summary>
 /// Plays the levels in array order. The restart button rebuilds the current level, and finishing
-/// the last level ends the game with die(1).
+/// the last level ends the game with die(STATUS.GOOD).
 /// </summary>
 public class FlowLevelManager : MainGameScript
 {
@@ -71,7 +71,7 @@ public class FlowLevelManager : MainGameScript
         {
             Debug.Log("End game good!");
             currentLevel.GetComponent<FlowLevel>().removeAllLines();
-            this.die(1);
+            this.die(STATUS.GOOD);
         }
         else
         {

@@ -243,7 +243,7 @@ public class FrigaruieMain : SelbeRio.Interface.MainGameScript {
                             allFrig[i].transform.DOKill(false);
                         }
 
-                        die(0);
+                        die(STATUS.BAD);
                     } else {
                         Debug.Log("bad click");
                         sManager.Play(badFXClip);
@@ -328,7 +328,7 @@ public class FrigaruieMain : SelbeRio.Interface.MainGameScript {
                             allFrig[i].transform.DOKill(false);
                         }
 
-                        die(0);
+                        die(STATUS.BAD);
                     } else {
                         Debug.Log("bad click");
                         sManager.Play(badFXClip);
@@ -413,7 +413,7 @@ public class FrigaruieMain : SelbeRio.Interface.MainGameScript {
                             allFrig[i].transform.DOKill(false);
                         }
 
-                        die(0);
+                        die(STATUS.BAD);
                     } else {
 						Debug.Log("bad click");
                         sManager.Play(badFXClip);
@@ -452,7 +452,7 @@ public class FrigaruieMain : SelbeRio.Interface.MainGameScript {
                 allFrig[i].transform.DOKill(false);
             }
             
-            die(1);
+            die(STATUS.GOOD);
 
         } else {
              Invoke("reload0", 1f); 
@@ -484,7 +484,7 @@ public class FrigaruieMain : SelbeRio.Interface.MainGameScript {
                 allFrig[i].transform.DOKill(false);
             }
             
-            die(1);
+            die(STATUS.GOOD);
 
         } else {
             Invoke("reload1", 1f);
@@ -516,7 +516,7 @@ public class FrigaruieMain : SelbeRio.Interface.MainGameScript {
                 allFrig[i].transform.DOKill(false);
             }
             
-            die(1);
+            die(STATUS.GOOD);
 
         } else {
             Invoke("reload2", 1f);
@@ -612,7 +612,7 @@ public class FrigaruieMain : SelbeRio.Interface.MainGameScript {
             }
             
             isEnd= true;
-            die(1);
+            die(STATUS.GOOD);
         }
 	}
 }

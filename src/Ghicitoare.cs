@@ -13,7 +13,7 @@ using SelbeRio.Sound;
 
 /// <summary>
 /// Each round plays one word clip and shows four pictures, and the picture showing the clip's index
-/// is correct. Five correct rounds end with die(1). Running out of lives ends with die(0).
+/// is correct. Five correct rounds end with die(STATUS.GOOD). Running out of lives ends with die(STATUS.BAD).
 /// </summary>
 public class Ghicitoare : MainGameScript
 {
@@ -187,7 +187,7 @@ public class Ghicitoare : MainGameScript
                 if (stat == 0)
                 {
                     Debug.Log("end game bad!");
-                    this.die(0);
+                    this.die(STATUS.BAD);
                 }
                 else
                 {
@@ -212,7 +212,7 @@ public class Ghicitoare : MainGameScript
         {
             Debug.Log("end game good");
             canClick = false;
-            this.die(1);
+            this.die(STATUS.GOOD);
         }
         else
         {

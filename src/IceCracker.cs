@@ -131,7 +131,7 @@ public class IceCracker : MainGameScript
                     canClickOnColor = false;
                     canClickOnStick = false;
                     curStick.transform.DOKill();
-                    die(0);
+                    die(STATUS.BAD);
                 }
                 else
                 {
@@ -179,7 +179,7 @@ public class IceCracker : MainGameScript
             canClickOnColor = false;
             canClickOnStick = false;
             curStick.transform.DOKill();
-            die(1);
+            die(STATUS.GOOD);
         }
         else
         {

@@ -53,7 +53,7 @@ public class LabirintLevelManager : MainGameScript {
 			renderLevel ();
 		} else if (counter == 5) {
 			Debug.Log ("End game good!");
-			die (1);
+			die (STATUS.GOOD);
 		} else {
 			renderLevel ();
 		}

@@ -280,7 +280,7 @@ public class MemoryGame : MainGameScript {
 
 			Debug.Log ("end game good");
 			canClick = false;
-			die(1);
+			die(STATUS.GOOD);
 
 		} else {
 			counter++;

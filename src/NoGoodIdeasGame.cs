@@ -141,7 +141,7 @@ public class NoGoodIdeasGame : MainGameScript {
 						if (life == 0) {
 
 							Debug.Log ("end game bad!");
-							die (0);
+							die (STATUS.BAD);
 
 						} else {
 
@@ -160,7 +160,7 @@ public class NoGoodIdeasGame : MainGameScript {
 		} else {
 			Debug.Log ("end game good");
 			canClick = false;
-			die (1);
+			die (STATUS.GOOD);
 		}
 
 	}

@@ -139,7 +139,7 @@ public class Piramida : MainGameScript{
 			}else {
 				if(lifeHUD.decreaseLifes() == 0){
 					Debug.Log("end game bad!");
-					die(0);
+					die(STATUS.BAD);
 				}else{
 					Debug.Log("bad click");
 					sManager.Play(badFXClip);
@@ -189,7 +189,7 @@ public class Piramida : MainGameScript{
 			Debug.Log("END GAME GOOD!!!");
 			canClick = false;
 			canClickOnCheck = false;
-			die(1);
+			die(STATUS.GOOD);
 		}else{
 			white.gameObject.SetActive(true);
 			white.DOFade(1, 0.6f).OnComplete(doGame);

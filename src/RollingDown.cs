@@ -119,7 +119,7 @@ public class RollingDown : MainGameScript {
 
 			grounds [0].transform.DOKill ();
 			grounds [1].transform.DOKill ();
-			die (0);
+			die (STATUS.BAD);
 		}
 		else
 		{
@@ -240,7 +240,7 @@ public class RollingDown : MainGameScript {
 
 				grounds [0].transform.DOKill ();
 				grounds [1].transform.DOKill ();
-				die (1);
+				die (STATUS.GOOD);
 			}
 		}
 	}

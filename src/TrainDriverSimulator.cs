@@ -140,7 +140,7 @@ public class TrainDriverSimulator : MainGameScript {
 
 			this.sManager.StopAll ();
 
-			this.die (0);
+			this.die (STATUS.BAD);
 		} else {
 			Debug.Log ("bad click done!");
 
@@ -245,7 +245,7 @@ public class TrainDriverSimulator : MainGameScript {
 			if (this.asked >= questionsToAsk) {
 				Debug.Log ("end game good!");
 				this.canClick = false;
-				this.die (1);
+				this.die (STATUS.GOOD);
 			} else {
 				this.askQ ();
 			}

@@ -110,10 +110,10 @@ public class TrainSmoker : MainGameScript {
 		this.intensityBar.GetComponent<DOTweenAnimation> ().DOKill ();
 		if (this.counter > 9) {
 			Debug.Log ("endGame good");
-			this.die (1);
+			this.die (STATUS.GOOD);
 		} else {
 			Debug.Log ("endGame bad");
-			this.die (0);
+			this.die (STATUS.BAD);
 		}		
 	}
 

@@ -207,20 +207,20 @@ public class WheelFinder : MainGameScript {
                         if (counter == 3) {
                             Debug.Log ("END Game GOOD!");
                             this.canClick = false;
-                            this.die (1);
+                            this.die (STATUS.GOOD);
                         }
                     } else {
                         if (counter == 4) {
                             Debug.Log ("END Game GOOD!");
                             this.canClick = false;
-                            this.die (1);
+                            this.die (STATUS.GOOD);
                         }
                     }
                 } else {
                     this.clickedAlready.Add (target);
                     if (this.lifeHUD.decreaseLifes () == 0) {
                         Debug.Log ("end game bad!");
-                        this.die (0);
+                        this.die (STATUS.BAD);
                     } else {
                         Debug.Log ("bad click");
                         this.sManager.Play (this.badFXClip);
@@ -241,20 +241,20 @@ public class WheelFinder : MainGameScript {
                         if (counter == 3) {
                             Debug.Log ("END Game GOOD!");
                             this.canClick = false;
-                            this.die (1);
+                            this.die (STATUS.GOOD);
                         }
                     } else {
                         if (counter == 4) {
                             Debug.Log ("END Game GOOD!");
                             this.canClick = false;
-                            this.die (1);
+                            this.die (STATUS.GOOD);
                         }
                     }
                 } else {
                     this.clickedAlready.Add (target);
                     if (this.lifeHUD.decreaseLifes () == 0) {
                         Debug.Log ("end game bad!");
-                        this.die (0);
+                        this.die (STATUS.BAD);
                     } else {
                         Debug.Log ("bad click");
                         this.sManager.Play (this.badFXClip);
@@ -275,20 +275,20 @@ public class WheelFinder : MainGameScript {
                         if (counter == 3) {
                             Debug.Log ("END Game GOOD!");
                             this.canClick = false;
-                            this.die (1);
+                            this.die (STATUS.GOOD);
                         }
                     } else {
                         if (counter == 4) {
                             Debug.Log ("END Game GOOD!");
                             this.canClick = false;
-                            this.die (1);
+                            this.die (STATUS.GOOD);
                         }
                     }
                 } else {
                     this.clickedAlready.Add (target);
                     if (this.lifeHUD.decreaseLifes () == 0) {
                         Debug.Log ("end game bad!");
-                        this.die (0);
+                        this.die (STATUS.BAD);
                     } else {
                         Debug.Log ("bad click");
                         this.sManager.Play (this.badFXClip);
@@ -309,20 +309,20 @@ public class WheelFinder : MainGameScript {
                         if (counter == 3) {
                             Debug.Log ("END Game GOOD!");
                             this.canClick = false;
-                            this.die (1);
+                            this.die (STATUS.GOOD);
                         }
                     } else {
                         if (counter == 4) {
                             Debug.Log ("END Game GOOD!");
                             this.canClick = false;
-                            this.die (1);
+                            this.die (STATUS.GOOD);
                         }
                     }
                 } else {
                     this.clickedAlready.Add (target);
                     if (this.lifeHUD.decreaseLifes () == 0) {
                         Debug.Log ("end game bad!");
-                        this.die (0);
+                        this.die (STATUS.BAD);
                     } else {
                         Debug.Log ("bad click");
                         this.sManager.Play (this.badFXClip);

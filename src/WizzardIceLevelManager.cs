@@ -5,7 +5,7 @@ using SelbeRio.Sound;
 
 /// <summary>
 /// Plays the level prefabs in array order. A failed level is rebuilt from its prefab, and finishing
-/// the last one ends the game with die(1).
+/// the last one ends the game with die(STATUS.GOOD).
 /// </summary>
 public class WizzardIceLevelManager : MainGameScript {
 
@@ -70,7 +70,7 @@ public class WizzardIceLevelManager : MainGameScript {
 			if(currentLevelIndex + 1 == levels.Length)
 			{
 				Debug.Log("End game good!");
-				this.die(1);
+				this.die(STATUS.GOOD);
 			}
 			else
 			{

@@ -48,7 +48,7 @@ public class WizzardMover : MainGameScript
         if(lifeHUD.decreaseLifes() == 0)
         {
             Debug.Log("end game bad!");
-            die(0);
+            die(STATUS.BAD);
         }
         else
         {
@@ -80,7 +80,7 @@ public class WizzardMover : MainGameScript
             if(lifeHUD.decreaseLifes() == 0)
             {
                 Debug.Log("end game bad!");
-                die(0);
+                die(STATUS.BAD);
             }
             else
             {

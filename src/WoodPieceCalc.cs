@@ -185,7 +185,7 @@ public class WoodPieceCalc:MainGameScript {
 
 						Debug.Log ("end game bad!");
 						sManager.StopAll ();
-						die(0);
+						die(STATUS.BAD);
 
 					} else {
 
@@ -209,7 +209,7 @@ public class WoodPieceCalc:MainGameScript {
 			Debug.Log ("end game good");
 			canClick = false;
 			canClickOnWood = false;
-			die(1);
+			die(STATUS.GOOD);
 		} else {
 			woodCounter = 0;
 			counter = 0;

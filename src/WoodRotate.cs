@@ -74,7 +74,7 @@ public class WoodRotate : MainGameScript
             sManager.Play(goodFXClip);
             Debug.Log("endGame");
             canClick = false;
-            die(1);
+            die(STATUS.GOOD);
         }
         else
         {
@@ -92,7 +92,7 @@ public class WoodRotate : MainGameScript
         if (lifeHUD.decreaseLifes() == 0)
         {
             Debug.Log("end game bad!");
-            die(0);
+            die(STATUS.BAD);
         }
         else
         {

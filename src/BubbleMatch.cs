@@ -116,17 +116,17 @@ public class BubbleMatch : SelbeRio.Interface.MainGameScript {
         bubbleObj.transform.position = startPosition;
         moveBubble(bubbleObj);
         bubbleObj.GetComponent<SelbeRio.Visual.ObjectSequence>().CurrentChild.transform.DOShakePosition(10, new Vector3(0.1f, 0), 1, 90, false, true).SetEase(Ease.Linear).SetLoops(-1);
-        bubbleObj.AddComponent<MouseEventSystem>().MouseEvent += new GenericMouseEvent<GameObject>.MouseDelegate(bubbleClick);
+        bubbleObj.AddComponent<MouseEventSystem>().MouseEvent += bubbleClick;
         bubbles.Add(bubbleObj.GetComponent<Bubble>());
     }
 
     private void moveBubble(GameObject bubble) {
         TimeCalculator timeCalc = new TimeCalculator(10, bubbleSpeed);
         Vector3 target = Vector3.zero;
-        bool shouldMove = false;
-        while (!shouldMove) {
+        bool freeTarget = false;
+        while (!freeTarget) {
             target = new Vector3(UnityEngine.Random.Range(MIN_TARGET_X, MAX_TARGET_X), (UnityEngine.Random.Range(MIN_TARGET_Y, MAX_TARGET_Y)));
-            shouldMove = !this.shouldMove(target);
+            freeTarget = !this.shouldMove(target);
         }
         bubble.GetComponent<Bubble>().destionation = target;
         bubble.transform.DOMove(target, timeCalc.calcTime(bubble.transform.position, target));
@@ -273,8 +273,7 @@ public class BubbleMatch : SelbeRio.Interface.MainGameScript {
                 GameObject bubbleObj = Instantiate(bubblePrefab);
                 bubbleObj.name = "bubble" + bubbles.Count;
                 bubbleObj.GetComponent<SelbeRio.Visual.ObjectSequence>().CurrentChildIndex = index;
-                Vector3 startPosition = pos;
-                bubbleObj.transform.position = startPosition;
+                bubbleObj.transform.position = pos;
                 if (!pair.isFinal) {
                     bubbleObj.GetComponent<SelbeRio.Visual.ObjectSequence>().CurrentChild.transform.DOShakePosition(10, new Vector3(0.1f, 0), 1, 90, false, true).SetEase(Ease.Linear).SetLoops(-1);
                     if (shouldMove(pos)) {
@@ -284,7 +283,7 @@ public class BubbleMatch : SelbeRio.Interface.MainGameScript {
                         bubbleObj.GetComponent<Bubble>().destionation = pos;
                     }
                     if (index < 4) {
-                        bubbleObj.AddComponent<MouseEventSystem>().MouseEvent += new GenericMouseEvent<GameObject>.MouseDelegate(bubbleClick);
+                        bubbleObj.AddComponent<MouseEventSystem>().MouseEvent += bubbleClick;
                     }
                     bubbles.Add(bubbleObj.GetComponent<Bubble>());
                 }

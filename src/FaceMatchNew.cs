@@ -431,8 +431,7 @@ public class FaceMatchNew : MainGameScript {
 		{
 			if(canClick && !clickedAlreadyBad.Contains(target) && !clickedAlready.Contains(target))
 			{
-				int index = 0;
-				index = (int)target.GetComponent<ObjectSequence>().CurrentChildIndex;
+				int index = (int)target.GetComponent<ObjectSequence>().CurrentChildIndex;
 				
 				sManager.Play(clickFXClip);
 				// The frame maps to a person slot with an offset of +1: red frames 0–8 give

@@ -65,13 +65,13 @@ public class MemoryGame : MainGameScript {
 		}
 
 		for (int i = 0; i < 4; i++) {
-			lvl1Back [i].AddComponent<MouseEventSystem> ().MouseEvent += new GenericMouseEvent<GameObject>.MouseDelegate (flip);
+			lvl1Back [i].AddComponent<MouseEventSystem> ().MouseEvent += flip;
 		}
 		for (int i = 0; i < 6; i++) {
-			lvl2Back [i].AddComponent<MouseEventSystem> ().MouseEvent += new GenericMouseEvent<GameObject>.MouseDelegate (flip);
+			lvl2Back [i].AddComponent<MouseEventSystem> ().MouseEvent += flip;
 		}
 		for (int i = 0; i < 8; i++) {
-			lvl3Back [i].AddComponent<MouseEventSystem> ().MouseEvent += new GenericMouseEvent<GameObject>.MouseDelegate (flip);
+			lvl3Back [i].AddComponent<MouseEventSystem> ().MouseEvent += flip;
 		}
 			
 		doGame ();

@@ -99,11 +99,11 @@ public class NoGoodIdeasGame : MainGameScript {
 		qRandom = new Randomizer (1, 27);
 
 		foreach (var frame in pictureFrames) {
-			frame.GetOrAddComponent<MouseEventSystem>().MouseEvent += new GenericMouseEvent<GameObject>.MouseDelegate(frameClick);
+			frame.GetOrAddComponent<MouseEventSystem>().MouseEvent += frameClick;
 		}
 
-		okBtn.AddComponent<MouseEventSystem> ().MouseEvent += new GenericMouseEvent<GameObject>.MouseDelegate (okBtnClick);
-		replayBtn.AddComponent<MouseEventSystem> ().MouseEvent += new GenericMouseEvent<GameObject>.MouseDelegate (doReplay);
+		okBtn.AddComponent<MouseEventSystem> ().MouseEvent += okBtnClick;
+		replayBtn.AddComponent<MouseEventSystem> ().MouseEvent += doReplay;
 
 		putQ ();
 

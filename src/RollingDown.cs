@@ -45,7 +45,7 @@ public class RollingDown : MainGameScript {
 		crowFXClip = sManager.addSound (crowFX, "SFX");
 		slideFXClip = sManager.addSound (slideFX, "SFX");
 
-		sManager.getLayerByName ("BACKGROUND").Volume = (0.05f);
+		sManager.getLayerByName ("BACKGROUND").Volume = 0.05f;
 		sManager.Play (bgClip).loop = true;
 
 		bigBg.transform.DOMove(new Vector3(-1.56f, bigBg.transform.position.y, 0),120).SetEase(Ease.Linear);

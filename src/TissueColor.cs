@@ -167,7 +167,7 @@ public class TissueColor : SelbeRio.Interface.MainGameScript {
                                         DOTween.KillAll (true);
                                         if (!isOut && !nowOpen.Contains (target)) {
                                             target.transform.DOMove (new Vector3 (target.transform.position.x - 2.512f, target.transform.position.y), 0.2f);
-                                            whiteBgForButtons.transform.DOMove (new Vector3 (whiteBgForButtons.transform.position.x - (+2.512f), whiteBgForButtons.transform.position.y), 0.2f);
+                                            whiteBgForButtons.transform.DOMove (new Vector3 (whiteBgForButtons.transform.position.x - 2.512f, whiteBgForButtons.transform.position.y), 0.2f);
                                             for (int j = 0; j < flowerBtn.Length; j++) {
                                                 flowerBtn [j].transform.DOMove (new Vector3 (flowerBtn [j].transform.position.x - 2.512f, flowerBtn [j].transform.position.y), 0.2f);
                                             }

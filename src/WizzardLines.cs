@@ -46,10 +46,10 @@ public class WizzardLines : MonoBehaviour
         this.target.transform.DOPunchPosition(new Vector3(-0.3f,-0.3f,0),0.3f,1,0,false);
 
     }
-    private void HandleWizzardHit(bool arg0)
+    private void HandleWizzardHit(bool ok)
     {
         if(LevelDone!=null)
-            LevelDone(arg0);
+            LevelDone(ok);
     }
 
     private void HandleMouseEvent(GameObject target, MouseEventType type)
@@ -69,7 +69,7 @@ public class WizzardLines : MonoBehaviour
 
     private void Update()
     {
-        if((Input.GetMouseButtonUp(0) || Input.GetMouseButtonUp(1) || Input.GetMouseButtonUp(2)))
+        if(Input.GetMouseButtonUp(0) || Input.GetMouseButtonUp(1) || Input.GetMouseButtonUp(2))
         {
             if(!drewLine)
             {   

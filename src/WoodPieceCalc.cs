@@ -69,8 +69,8 @@ public class WoodPieceCalc:MainGameScript {
 		as1.loop = true;
 
 		for (int i = 0; i < 10; i++) {
-			allWoodPieces [i].AddComponent<MouseEventSystem> ().MouseEvent += new GenericMouseEvent<GameObject>.MouseDelegate (showThePiece);
-			totalTermWood [i].AddComponent<MouseEventSystem> ().MouseEvent += new GenericMouseEvent<GameObject>.MouseDelegate (hideThePiece);
+			allWoodPieces [i].AddComponent<MouseEventSystem> ().MouseEvent += showThePiece;
+			totalTermWood [i].AddComponent<MouseEventSystem> ().MouseEvent += hideThePiece;
 		}
 
 		if (DificultyLevel.SelectedDifficulty == 0) {
@@ -79,7 +79,7 @@ public class WoodPieceCalc:MainGameScript {
 			firstTermRand = Randomizer.CreateRandomizer<RandomizerRules.SemiRandom> (3, 9);
 		}
 
-		checkBtn.AddComponent<MouseEventSystem> ().MouseEvent += new GenericMouseEvent<GameObject>.MouseDelegate (check);
+		checkBtn.AddComponent<MouseEventSystem> ().MouseEvent += check;
 
 		doGame ();
 
@@ -117,32 +117,31 @@ public class WoodPieceCalc:MainGameScript {
 		}
 
 		Randomizer r = new Randomizer (1, 2);
-		int k = 0;
+		int secondTermNr = 0;
 
 		if (DificultyLevel.SelectedDifficulty == 0) {
 			if (firstTermNr == 4) {
-				k = 1;
+				secondTermNr = 1;
 			} else {
-				k = r.getRandom (true);
+				secondTermNr = r.getRandom (true);
 			}
 		} else {
 			if (firstTermNr == 9) {
-				k = 1;
+				secondTermNr = 1;
 			} else {
-				k = r.getRandom (true);
+				secondTermNr = r.getRandom (true);
 			}
 		}
 	
 
-		secondTerm.GetComponent<ObjectSequence> ().CurrentChildIndex = (uint)(k-1);
-		for (int i = 0; i < k; i++) {
+		secondTerm.GetComponent<ObjectSequence> ().CurrentChildIndex = (uint)(secondTermNr-1);
+		for (int i = 0; i < secondTermNr; i++) {
 			secondTermWood [i].SetActive (true);
 		}
 
-		total = firstTermNr + k;
+		total = firstTermNr + secondTermNr;
 
-		string temp = firstTermNr+" + "+k+" = "+total;
-		Debug.Log (temp);
+		Debug.Log (firstTermNr+" + "+secondTermNr+" = "+total);
 
 	}
 

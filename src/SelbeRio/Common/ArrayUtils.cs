@@ -61,7 +61,6 @@ namespace SelbeRio.Common
             {
                 T temp = arrToRandomize[i];
                 int randomIndex = lastOrder[i];
-                ArrayUtils.lastOrder[i] = randomIndex;
                 arrToRandomize[i] = arrToRandomize[randomIndex];
                 arrToRandomize[randomIndex] = temp;
             }
@@ -85,7 +84,6 @@ namespace SelbeRio.Common
             {
                 T temp = listToRandomize[i];
                 int randomIndex = ArrayUtils.lastOrder[i];
-                ArrayUtils.lastOrder[i] = randomIndex;
                 listToRandomize[i] = listToRandomize[randomIndex];
                 listToRandomize[randomIndex] = temp;
             }

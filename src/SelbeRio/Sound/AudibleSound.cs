@@ -24,7 +24,7 @@ namespace SelbeRio.Sound
 				this._sound = sound;
 				this.targetGameObject = target;
 				this.proccessor = target.GetComponent<SoundManagerEventProccessor>();
-				this._sound.ParentLayer.VolumeChangedEvent += new SoundLayer.VolumeDelegate(HandleVolumeChangedEvent);
+				this._sound.ParentLayer.VolumeChangedEvent += HandleVolumeChangedEvent;
 				
 				if(this.proccessor == null)
 				{
@@ -74,11 +74,11 @@ namespace SelbeRio.Sound
 				this._updateVolumeFromLayer = value;
 				if(value)
 				{
-					this._sound.ParentLayer.VolumeChangedEvent += new SoundLayer.VolumeDelegate(HandleVolumeChangedEvent);
+					this._sound.ParentLayer.VolumeChangedEvent += HandleVolumeChangedEvent;
 				}else{
 					try
 					{
-						this._sound.ParentLayer.VolumeChangedEvent -= new SoundLayer.VolumeDelegate(HandleVolumeChangedEvent);
+						this._sound.ParentLayer.VolumeChangedEvent -= HandleVolumeChangedEvent;
 					}
 					catch
 					{
@@ -166,7 +166,7 @@ namespace SelbeRio.Sound
 			if(this.source != null){
 				this.source.volume = newVolume * this._sound.RelativeVolume;
 			}else{
-				this._sound.ParentLayer.VolumeChangedEvent -= new SoundLayer.VolumeDelegate(this.HandleVolumeChangedEvent);
+				this._sound.ParentLayer.VolumeChangedEvent -= this.HandleVolumeChangedEvent;
 				SoundManager.getInstance().currentlyPlayingSounds.Remove(this);
 			}
 		}
@@ -180,8 +180,8 @@ namespace SelbeRio.Sound
 				this.source = this.targetGameObject.AddComponent<AudioSource>();
 				this.source.clip = this._sound.Clip;
 				this.source.volume = this._sound.ParentLayer.Volume * this._sound.RelativeVolume;
-				this._sound.ParentLayer.VolumeChangedEvent -= new SoundLayer.VolumeDelegate(HandleVolumeChangedEvent);
-				if(this._updateVolumeFromLayer)this._sound.ParentLayer.VolumeChangedEvent += new SoundLayer.VolumeDelegate(HandleVolumeChangedEvent);
+				this._sound.ParentLayer.VolumeChangedEvent -= HandleVolumeChangedEvent;
+				if(this._updateVolumeFromLayer)this._sound.ParentLayer.VolumeChangedEvent += HandleVolumeChangedEvent;
 			}
 			this.source.loop = this.loop;
 			this.source.Play();
@@ -205,7 +205,7 @@ namespace SelbeRio.Sound
 		// A finished or stopped sound gives back its audio source and its layer listener; Play makes them again.
 		private void release()
 		{
-			this._sound.ParentLayer.VolumeChangedEvent -= new SoundLayer.VolumeDelegate(HandleVolumeChangedEvent);
+			this._sound.ParentLayer.VolumeChangedEvent -= HandleVolumeChangedEvent;
 			if(this.source == null)return;
 			UnityEngine.Object.Destroy(this.source);
 			this.source = null;

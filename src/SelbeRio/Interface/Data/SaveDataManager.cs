@@ -49,7 +49,7 @@ namespace SelbeRio.Interface.Data
                 saveFile.flush();
             }
 
-            if (saveFile[SettingsType.VERSION.ToString()].AsInt < 7)
+            if (saveFile[SettingsType.VERSION.ToString()].AsInt < SETTINGS_FILE_VERSION)
                 updateSaveFile();
         }
 

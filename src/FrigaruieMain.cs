@@ -65,8 +65,8 @@ public class FrigaruieMain : SelbeRio.Interface.MainGameScript {
         badFXClip = sManager.addSound(badFX, "SFX");
         clickFXClip = sManager.addSound(clickFX, "SFX");
 
-        SoundLayer sfx_Layer = sManager.getLayerByName("BACKGROUND");
-        sfx_Layer.Volume = 0.05f;
+        SoundLayer bgLayer = sManager.getLayerByName("BACKGROUND");
+        bgLayer.Volume = 0.05f;
 
         AudibleSound sPlayer = sManager.Play(bgClip);
         sPlayer.loop = true;
@@ -80,8 +80,8 @@ public class FrigaruieMain : SelbeRio.Interface.MainGameScript {
 
 
             // add listeners for all game objects
-            MouseEventSystem para = newObj.AddComponent<MouseEventSystem>();
-            para.MouseEvent += swapOrCheck;
+            MouseEventSystem mouseEvents = newObj.AddComponent<MouseEventSystem>();
+            mouseEvents.MouseEvent += swapOrCheck;
 
             allFrig.Add(newObj);
         }

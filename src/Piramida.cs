@@ -340,10 +340,10 @@ public class Piramida : MainGameScript{
 			sideLetters[i].gameObject.GetComponent<ObjectSequence>().CurrentChildIndex = (uint)letterFrames[i]-1;
 		}
 		ArrayUtils.randomize (ref buttons);
-		ArrayUtils.randomizeSameOrder (ref picOnButtons); //to get the buttons and the water the same position.
-		ArrayUtils.randomizeSameOrder (ref lastLvlButtons); //to get the buttons and the water the same position.
+		ArrayUtils.randomizeSameOrder (ref picOnButtons); //to get the buttons and the pictures the same position.
+		ArrayUtils.randomizeSameOrder (ref lastLvlButtons); //to get the buttons and the pictures the same position.
 
-		//set the water in the board
+		//set the pictures in the board
 		picOnButtons[0].GetComponent<ObjectSequence>().CurrentChildIndex = (uint)corrPicFrNr;
 		for(int i = 1; i<picOnButtons.Length;i++){
 			picOnButtons[i].GetComponent<ObjectSequence>().CurrentChildIndex = (uint)badNr[i-1];

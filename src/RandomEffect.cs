@@ -8,7 +8,7 @@ public class RandomEffect : MonoBehaviour
     public ParticleSystem[] effects;
     public float intervarlBetweenEffects = 1.0f;
 
-    private float lastEffect;
+    private float lastEffectTime;
 
     private Randomizer effectRandom;
 
@@ -21,19 +21,19 @@ public class RandomEffect : MonoBehaviour
 
         effectRandom = new Randomizer(1, effects.Length);
 
-        lastEffect = Time.time; 
+        lastEffectTime = Time.time; 
     }
 
     void Update()
     {
-        if (lastEffect + intervarlBetweenEffects < Time.time)
+        if (lastEffectTime + intervarlBetweenEffects < Time.time)
         {
             foreach (ParticleSystem e in effects)
             {
                 e.Stop();
             }
 
-            lastEffect = Time.time; 
+            lastEffectTime = Time.time; 
 
             effects[effectRandom.getRandom(true) - 1].Play();
         }

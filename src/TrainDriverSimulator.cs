@@ -261,9 +261,9 @@ public class TrainDriverSimulator : MainGameScript {
 		toolAnim.AnimationComplete += this.bucketAnimComplete;
 	}
 
-	private void doShowelToolAnim (GameObject cBucket)
+	private void doShowelToolAnim (GameObject cShowel)
 	{
-		ToolAnim toolAnim = cBucket.GetComponent<ToolAnim> ();
+		ToolAnim toolAnim = cShowel.GetComponent<ToolAnim> ();
 		toolAnim.Play();
 		toolAnim.AnimationComplete += this.showelAnimComplete;
 	}

@@ -57,10 +57,10 @@ public class WizzardIceLevelManager : MainGameScript {
 		currentLevel.GetComponent<WizzardLines>().LevelDone += HandleLevelDone;
 	}
 
-	void HandleLevelDone (bool arg0)
+	void HandleLevelDone (bool ok)
 	{
 		// A failure keeps currentLevelIndex, so the same level is built again.
-		if (!arg0)
+		if (!ok)
 		{
 			Debug.Log("Bad end!");
 			RenderLevel();

@@ -280,22 +280,21 @@ public class FaceMatch : MainGameScript
     {
         if(type== MouseEventType.MOUSE_DOWN&& canClick && !clickedAlready.Contains(target))
         {
-            int wasclickedTimes = 0;
-            wasclickedTimes = (int)target.GetComponent<ObjectSequence>().CurrentChildIndex;
+            int index = (int)target.GetComponent<ObjectSequence>().CurrentChildIndex;
             clickedAlready.Add(target);
             sManager.Play(clickFXClip);
             target.GetComponent<ObjectSequence>().CurrentChild.GetComponent<_2dxFX_Negative>().enabled = true;
             if(target.GetComponent<ObjectSequence>().CurrentChildIndex< 9)
             {
-                redPeople[(wasclickedTimes) + 1].SetActive(true);
+                redPeople[index + 1].SetActive(true);
             }
             else if(target.GetComponent<ObjectSequence>().CurrentChildIndex< 18 && target.GetComponent<ObjectSequence>().CurrentChildIndex >8)
             {
-                brownPeople[(wasclickedTimes) - 9 + 1].SetActive(true);
+                brownPeople[index - 9 + 1].SetActive(true);
             }
             else
             {
-                yellowPeople[(wasclickedTimes) - 18 + 1].SetActive(true);
+                yellowPeople[index - 18 + 1].SetActive(true);
             }
             selectedFaces.Add(target);
         }

@@ -51,7 +51,7 @@ namespace SelbeRio.Characters
 
         /// <summary>
         /// Jump force is reduced by what the current upward speed already supplies. With mass 1,
-        /// fixedDeltaTime 0.02 and vy 2, currentY is 100, so the added force is 400. At vy 10 or
+        /// fixedDeltaTime 0.02 and vy 2, currentUpForce is 100, so the added force is 400. At vy 10 or
         /// more, no force is added.
         /// </summary>
         public void addJump()
@@ -61,10 +61,10 @@ namespace SelbeRio.Characters
             {
                 body.velocity = Vector2.zero;
             }
-            float currentY = (this.body.velocity.y / Time.fixedDeltaTime) * this.body.mass;
-            if (jumpMaxForce - currentY > 0)
+            float currentUpForce = (this.body.velocity.y / Time.fixedDeltaTime) * this.body.mass;
+            if (jumpMaxForce - currentUpForce > 0)
             {
-                this.body.AddForce(new Vector2(0, jumpMaxForce - currentY));                
+                this.body.AddForce(new Vector2(0, jumpMaxForce - currentUpForce));                
             }
             
         }
